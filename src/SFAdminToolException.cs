@@ -27,7 +27,8 @@ namespace SFAdministrationTool
         RegistSuccess,
         NotSupported,
         InUseByAnotherUser,
-        DenyRemoteOperation
+        DenyRemoteOperation,
+        RegistWaiting
     }
     #endregion
 }

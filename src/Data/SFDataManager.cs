@@ -7,7 +7,6 @@ using Microsoft.VisualBasic.FileIO;
 namespace SFAdministrationTool.Data
 {
     using System;
-    using SFAdministrationTool.Common;
     using SFAdministrationTool.Encryption;
     using SFAdministrationTool.UI;
 
@@ -104,7 +103,7 @@ namespace SFAdministrationTool.Data
                 int nCount = 0;
                 foreach (var item in this.ScanFrontList)
                 {
-                    if (item.LastError == AdminError.noError)
+                    if (item.LastError == AdminToolException.ERROR_SUCCESS)
                     {
                         nCount += 1;
                     }
@@ -123,7 +122,7 @@ namespace SFAdministrationTool.Data
                 int nCount = 0;
                 foreach (var item in this.ScanFrontList)
                 {
-                    if (item.Active && item.LastError == AdminError.noError)
+                    if (item.Active && item.LastError == AdminToolException.ERROR_SUCCESS)
                     {
                         nCount += 1;
                     }

@@ -231,7 +231,7 @@ namespace Scan2GoogleDocs
                 {
                     readsize = 1048576;
                 }
-                st.Write(data, 0, readsize);
+                st.Write(data, data.Length - len, readsize);
                 len -= readsize;
             }
         }

@@ -177,11 +177,11 @@ namespace SFAdministrationTool.UI
             Column_OpenWebMenu.HeaderText = BelreLio.GetLoc().Loc("Open Web Menu");
             Column_UserName.HeaderText = BelreLio.GetLoc().Loc("User Name");
 
-            // The user name column is hidden in every mode. Domain administrator mode only changes
-            // its header text.
+            // The user name column is shown only in domain administrator mode, under its own
+            // header text; the other modes hide it.
             if (AdminToolModeInstance.GetInstance().ToolMode == AdminToolMode.DomainAdmin)
             {
-                Column_UserName.Visible = false;
+                Column_UserName.Visible = true;
                 Column_UserName.HeaderText = BelreLio.GetLoc().Loc("Domain\\User name");
             }
             else
@@ -1058,12 +1058,12 @@ namespace SFAdministrationTool.UI
 			// ScanFront に接続する。
 			ProcessInstruction instruction2 = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.GetUserInformations, string.Empty);
             // The detail dialog opens only after a fresh single-device query leaves the device
-            // Normal with no error. Otherwise the cause is shown from the updated status.
+            // Connect with no error. Otherwise the cause is shown from the updated status.
             SFWebProcessBase process2 = new SFWebProcess4Stella().CreateProcessClass(instruction2);
 			process2.SingleProc(item, instruction2);
 
 			//正常に取得したら表示
-			if(item.Status == CurrentStatus.Normal && item.LastError == (int)StatusType.NoProblem)
+			if(item.Status == CurrentStatus.Connect && item.LastError == AdminToolException.ERROR_SUCCESS)
 			{
 				SFDetailForm frm = new SFDetailForm(item, _DataManager);
 				frm.ShowDialog();
@@ -1097,7 +1097,7 @@ namespace SFAdministrationTool.UI
 			process2.SingleProc(item, instruction2);
 
 			//正常に接続したら表示
-			if(item.Status == CurrentStatus.Normal && item.LastError == (int)StatusType.NoProblem)
+			if(item.Status == CurrentStatus.Connect && item.LastError == AdminToolException.ERROR_SUCCESS)
 			{
 				item.OpenWebMenu();
 			}
@@ -1188,13 +1188,13 @@ namespace SFAdministrationTool.UI
 		private void dataGridView1_RowsAdded(object sender, System.Windows.Forms.DataGridViewRowsAddedEventArgs e)
 		{
             // UpdateGridView rebuilds the grid by adding rows one at a time, so each row's status
-            // colour is set again here on every rebuild. Connecting is cyan, DisConnect and Abort
+            // colour is set again here on every rebuild. Connect is cyan, DisConnect and Abort
             // keep the default colour, and every other status is yellow.
             string id = (string)this.dataGridView1.Rows[e.RowIndex].Cells[Column_ID.Name].Value;
             ScanFront item =  _DataManager.Find(id);
 			
 			//通信中はシアン
-            if (item.Status == CurrentStatus.Connecting)
+            if (item.Status == CurrentStatus.Connect)
             {
                 this.dataGridView1.Rows[e.RowIndex].Cells[Column_Status.Name].Style.BackColor = Color.Aqua;
             }

@@ -36,7 +36,7 @@ namespace SFAdministrationTool.UI
             bool returnValue = false;
             // Only Success counts as success; every other status, including DisConnect and Abort,
             // gives false.
-            if (status == CurrentStatus.Success)
+            if (status == CurrentStatus.Connect)
             {
                 returnValue = true;
             }
@@ -131,7 +131,7 @@ namespace SFAdministrationTool.UI
             string id = (string)this.dataGridView1.Rows[e.RowIndex].Cells[this.Column_ID.Name].Value;
             ScanFront sf = _DataManager.Find(id);
 
-            if (sf.Status == CurrentStatus.Success)
+            if (sf.Status == CurrentStatus.Connect)
             {
                 //Success
                 this.dataGridView1.Rows[e.RowIndex].Cells[this.Column_Status.Name].Style.BackColor = System.Drawing.Color.Aqua;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using SFAdministrationTool.Data;
 using SFAdministrationTool.Process;
 using SFAdministrationTool.Web;
-using TorvidexSdk;
 
 namespace SFAdministrationTool.UI
 {

@@ -75,7 +75,7 @@ namespace SFAdministrationTool.Web
         /// </summary>
         public virtual string GetError(string htmlpage)
         {
-            return AdminToolException.ErrorNo2String((int)AdminToolException.ERROR_NO.COULDNT_LOGIN);
+            return AdminToolException.ErrorNo2String(AdminToolException.ERROR_PASSWORD_INVALID);
         }
     }
 }

@@ -10,8 +10,6 @@ using SFAdministrationTool.Data.SFWebApiV2;
 
 namespace SFAdministrationTool.Web
 {
-	using HostServer	= Torvidex.Util.Net.HostServer;
-	using HostAccount	= Torvidex.Util.Net.HostAccount;
 
 	/// <summary>
 	/// Per-device batch process for the newer web API; subclasses supply the work in Process_Core
@@ -116,7 +114,7 @@ namespace SFAdministrationTool.Web
 				AnalizePage analizer = new AnalizePage();
 				WebMenuPage pageType = analizer.Analize(recvResponse);
 
-				if (pageType == WebMenuPage.LOGINPAGE)
+				if (pageType == WebMenuPage.login)
 				{
 					//前世代スキャンフロント
 					TraceLog.GetTrace().Trace("Error, Host is previous model.");

@@ -8,8 +8,6 @@ using SFAdministrationTool.Data.SFWebApiV2;
 
 namespace SFAdministrationTool.Web
 {
-	using HostServer	= Torvidex.Util.Net.HostServer;
-	using HostAccount	= Torvidex.Util.Net.HostAccount;
 
 #region SFWebAdminBatchProcess4StellaUpload
 	/// <summary>

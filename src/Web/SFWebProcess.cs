@@ -111,13 +111,13 @@ namespace SFAdministrationTool.Web
 			}
 			else
 			{
-				throw new AdminToolException(Torvidex.Res.BelreLio.GetLoc().Loc("Inner Error"),
+				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
 												CurrentStatus.ErrorWhileProcessing, 9);
 			}
 
 			if (process == null)
 			{
-				throw new AdminToolException(Torvidex.Res.BelreLio.GetLoc().Loc("Inner Error"),
+				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
 												CurrentStatus.ErrorWhileProcessing, 9);
 			}
 
@@ -184,13 +184,13 @@ namespace SFAdministrationTool.Web
 			}
 			else
 			{
-				throw new AdminToolException(Torvidex.Res.BelreLio.GetLoc().Loc("Inner Error"),
+				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
 												CurrentStatus.ErrorWhileProcessing, 9);
 			}
 
 			if( process == null )
 			{
-				throw new AdminToolException(Torvidex.Res.BelreLio.GetLoc().Loc("Inner Error"),
+				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
 												CurrentStatus.ErrorWhileProcessing, 9);
 			}
 
@@ -239,7 +239,7 @@ namespace SFAdministrationTool.Web
 			try
 			{
 				string retHTML = Client.GET(WEBPATH_LOGIN);
-				if (Analizer.Analize(retHTML) != WebMenuPage.LOGINPAGE)
+				if (Analizer.Analize(retHTML) != WebMenuPage.login)
 				{
 					throw new AdminToolException(AdminToolException.ErrorNo2String(8),
 												CurrentStatus.InvalidHost, 8);
@@ -348,7 +348,7 @@ namespace SFAdministrationTool.Web
 				{
 					TraceLog.GetTrace().Trace("retHTML != string.Empty");
 					WebMenuPage result = this._Analizer.Analize(retHTML);
-					if (result == WebMenuPage.LOGINPAGE)
+					if (result == WebMenuPage.login)
 					{
 						return false;
 					}
@@ -433,7 +433,7 @@ namespace SFAdministrationTool.Web
 
 		protected virtual void LoginSucceeded(WebMenuPage page, string retHTML)
 		{
-			if (page == WebMenuPage.LOGINPAGE)
+			if (page == WebMenuPage.login)
 			{
 				throw new AdminToolException(AdminToolException.ErrorNo2String(2), CurrentStatus.PasswordIncorrect, 2);
 			}

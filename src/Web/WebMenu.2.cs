@@ -17,7 +17,7 @@ namespace SFAdministrationTool.Web
 
     public enum WebMenuAuthMode
     {
-        Device_Auth, Server_Auth
+        Device_Auth, Server_Auth, Login_Mode_SentBy_MD5
     }
 
     /// <summary>

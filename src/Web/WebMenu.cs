@@ -5,7 +5,6 @@ using System.Net;
 using System.IO;
 
 
-using SFAdministrationTool.Core;
 using SFAdministrationTool.Data;
 using SFAdministrationTool.Encode;
 

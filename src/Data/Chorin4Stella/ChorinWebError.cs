@@ -1,5 +1,4 @@
 using Torvidex.Util.Net;
-using SFAdministrationTool.Core;
 
 namespace SFAdministrationTool.Data.Chorin4Stella
 {

@@ -153,7 +153,7 @@ namespace SFAdministrationTool.Web.Chorin4Stella
         {
         }
         
-        public List<Data.SFVersion> GetVersionList()
+        public List<SFVersion> GetVersionList()
         {
             string responseHtml = GetHtml().Replace("\r\n", "").Replace("\t", "");
 
@@ -178,8 +178,8 @@ namespace SFAdministrationTool.Web.Chorin4Stella
             if (string.IsNullOrEmpty(webAppVersion))
             	return null;
                       
-         	var versionList = new List<Data.SFVersion>();
-			versionList.Add(new Data.SFVersion("App", webAppVersion));
+         	var versionList = new List<SFVersion>();
+			versionList.Add(new SFVersion("App", webAppVersion));
 			
 			return versionList;
         }

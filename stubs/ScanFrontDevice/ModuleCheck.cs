@@ -1,0 +1,62 @@
+// Stand-in for the ScanFront 400 device, used to run the administration tool without the hardware.
+// Checks an uploaded module as the device would: a plain tar holding sfum_controller.sh beside
+// the file it installs (a PFX with its password, a certificate, or a version-up .bin).
+using System.Formats.Tar;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+
+static class ModuleCheck
+{
+    // Returns whether the module is accepted, a line for the log, and the version a .bin declares.
+    public static (bool Ok, string Message, string? Version) Check(byte[] tar)
+    {
+        var files = new Dictionary<string, byte[]>();
+        try
+        {
+            using var reader = new TarReader(new MemoryStream(tar));
+            for (TarEntry? entry; (entry = reader.GetNextEntry(copyData: true)) != null;)
+            {
+                if (entry.EntryType is not (TarEntryType.RegularFile or TarEntryType.V7RegularFile)) continue;
+                using var data = new MemoryStream();
+                entry.DataStream?.CopyTo(data);
+                files[FileName(entry.Name)] = data.ToArray();
+            }
+        }
+        catch (Exception e) { return (false, $"not a tar: {e.Message}", null); }
+
+        if (!files.TryGetValue("sfum_controller.sh", out var controller)) return (false, "no sfum_controller.sh", null);
+        var lines = Lines(Encoding.UTF8.GetString(controller));
+        string? Setting(string key) => lines.FirstOrDefault(l => l.StartsWith(key))?[key.Length..];
+
+        if (Setting("PFX=") is string pfxName)
+        {
+            if (!files.TryGetValue(FileName(pfxName.Trim().Trim('"')), out var pfx)) return (false, $"PFX file {pfxName} missing", null);
+            try
+            {
+                using var cert = X509CertificateLoader.LoadPkcs12(pfx, Setting("PASS=") ?? "");
+                return (true, $"applied server certificate {cert.Subject}", null);
+            }
+            catch (CryptographicException e) { return (false, $"PFX does not open with PASS: {e.Message}", null); }
+        }
+        if (Setting("CERT_FILE=") is string certName)
+        {
+            if (!files.TryGetValue(FileName(certName.Trim().Trim('"')), out var data)) return (false, $"certificate file {certName} missing", null);
+            try
+            {
+                using var cert = X509CertificateLoader.LoadCertificate(data);
+                return (true, $"applied web application certificate {cert.Subject}", null);
+            }
+            catch (CryptographicException e) { return (false, $"certificate does not load: {e.Message}", null); }
+        }
+        var bins = files.Where(f => f.Key.EndsWith(".bin", StringComparison.OrdinalIgnoreCase)).ToList();
+        if (bins.Count == 0) return (false, "no .bin in the version-up module", null);
+        string? version = bins.Select(b => Lines(Encoding.Latin1.GetString(b.Value))
+            .FirstOrDefault(l => l.StartsWith("VERSION="))?["VERSION=".Length..].Trim()).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+        return version == null ? (false, "the .bin declares no VERSION=", null) : (true, $"applied version {version}", version);
+    }
+
+    static string FileName(string path) => path[(path.LastIndexOfAny(['/', '\\']) + 1)..];
+
+    static List<string> Lines(string text) => text.TrimStart('\uFEFF').Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+}
