@@ -25,16 +25,16 @@ namespace SFAdministrationTool.UI
         /// <summary>
         /// ラベルの初期化
         /// </summary>
-        protected void InitializeLabels()
+        protected virtual void InitializeLabels()
         {
             label_Description.Text = BelreLio.GetLoc().Loc("Enter the new IP address or host name of the device.");
-            label_HostName.Text = BelreLio.GetLoc().Loc("IP address") + " / " + BelreLio.GetLoc().Loc("Device name~web");
+            label_Name.Text = BelreLio.GetLoc().Loc("IP address") + " / " + BelreLio.GetLoc().Loc("Device name~web");
         }
 
         /// <summary>
         /// フォームの初期化
         /// </summary>
-        protected void InitializeForm()
+        protected virtual void InitializeForm()
         {
             this.Text = BelreLio.GetLoc().Loc("Change IP address / Device name");
         }
@@ -47,6 +47,23 @@ namespace SFAdministrationTool.UI
         /// The device whose host name is changed.
         /// </summary>
         protected ScanFront _ScanFront;
+
+        /// <summary>
+        /// The device's value that this dialog changes.
+        /// </summary>
+        protected virtual string NameValue
+        {
+            get { return _ScanFront.HostName; }
+            set { _ScanFront.HostName = value; }
+        }
+
+        /// <summary>
+        /// The message that refuses an empty entry.
+        /// </summary>
+        protected virtual string EmptyMessage
+        {
+            get { return BelreLio.GetLoc().Loc("IP address / Device name is empty"); }
+        }
 
         #endregion
 
@@ -68,7 +85,7 @@ namespace SFAdministrationTool.UI
             InitializeLabels();
             InitializeForm();
 
-            textBox_HostName.Text = _ScanFront.HostName;
+            textBox_Name.Text = NameValue;
 
             if (Utility.isLayoutRightToLeftEnv())
             {
@@ -88,16 +105,16 @@ namespace SFAdministrationTool.UI
         /// <param name="e"></param>
         private void button_OK_Click(object sender, EventArgs e)
         {
-            string host = textBox_HostName.Text;
-            if (host == string.Empty)
+            string name = textBox_Name.Text;
+            if (name == string.Empty)
             {
                 // An empty entry keeps the dialog open and leaves the device unchanged.
-                NormeVik.Show(BelreLio.GetLoc().Loc("IP address / Device name is empty"));
+                NormeVik.Show(EmptyMessage);
                 return;
             }
 
-            // The connection state no longer applies to the new host, as after a password change.
-            _ScanFront.HostName = host;
+            // The connection state no longer applies to the new value, as after a password change.
+            NameValue = name;
             _ScanFront.Status = CurrentStatus.DisConnect;
 
             this.DialogResult = DialogResult.OK;
@@ -120,9 +137,9 @@ namespace SFAdministrationTool.UI
         #region Windows フォーム デザイナで生成されたコード
 
         private System.ComponentModel.IContainer components = null;
-        private Label label_Description;
-        private Label label_HostName;
-        private TextBox textBox_HostName;
+        protected Label label_Description;
+        protected Label label_Name;
+        private TextBox textBox_Name;
         private Button button_OK;
         private Button button_Cancel;
 
@@ -142,8 +159,8 @@ namespace SFAdministrationTool.UI
         private void InitializeComponent()
         {
             this.label_Description = new Label();
-            this.label_HostName = new Label();
-            this.textBox_HostName = new TextBox();
+            this.label_Name = new Label();
+            this.textBox_Name = new TextBox();
             this.button_OK = new Button();
             this.button_Cancel = new Button();
             this.SuspendLayout();
@@ -155,17 +172,17 @@ namespace SFAdministrationTool.UI
             this.label_Description.TabIndex = 0;
             this.label_Description.Text = "Enter the new IP address or host name of the device.";
 
-            this.label_HostName.AutoEllipsis = true;
-            this.label_HostName.Location = new System.Drawing.Point(12, 46);
-            this.label_HostName.Name = "label_HostName";
-            this.label_HostName.Size = new System.Drawing.Size(360, 17);
-            this.label_HostName.TabIndex = 1;
-            this.label_HostName.Text = "IP address / Device name";
+            this.label_Name.AutoEllipsis = true;
+            this.label_Name.Location = new System.Drawing.Point(12, 46);
+            this.label_Name.Name = "label_Name";
+            this.label_Name.Size = new System.Drawing.Size(360, 17);
+            this.label_Name.TabIndex = 1;
+            this.label_Name.Text = "IP address / Device name";
 
-            this.textBox_HostName.Location = new System.Drawing.Point(15, 66);
-            this.textBox_HostName.Name = "textBox_HostName";
-            this.textBox_HostName.Size = new System.Drawing.Size(357, 22);
-            this.textBox_HostName.TabIndex = 2;
+            this.textBox_Name.Location = new System.Drawing.Point(15, 66);
+            this.textBox_Name.Name = "textBox_Name";
+            this.textBox_Name.Size = new System.Drawing.Size(357, 22);
+            this.textBox_Name.TabIndex = 2;
 
             this.button_OK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.button_OK.Location = new System.Drawing.Point(187, 104);
@@ -193,8 +210,8 @@ namespace SFAdministrationTool.UI
             this.ClientSize = new System.Drawing.Size(384, 143);
             this.Controls.Add(this.button_Cancel);
             this.Controls.Add(this.button_OK);
-            this.Controls.Add(this.textBox_HostName);
-            this.Controls.Add(this.label_HostName);
+            this.Controls.Add(this.textBox_Name);
+            this.Controls.Add(this.label_Name);
             this.Controls.Add(this.label_Description);
             this.Font = new System.Drawing.Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -1,6 +1,3 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
 using SFAdministrationTool.Data;
 
 namespace SFAdministrationTool.UI
@@ -9,48 +6,35 @@ namespace SFAdministrationTool.UI
     /// Changes the user name used to log on to one listed device (Administrator.Name). Opened by
     /// a double-click on a user name cell in domain administrator mode.
     /// </summary>
-    public class ChangeUserNameForm : Form
+    public class ChangeUserNameForm : ChangeHostNameForm
     {
-        #region Initialize methods
-
-        /// <summary>
-        /// ボタンの初期化
-        /// </summary>
-        protected void InitializeButton()
-        {
-            button_Cancel.Text = BelreLio.GetLoc().Loc("Cancel");
-            button_OK.Text = BelreLio.GetLoc().Loc("OK");
-        }
-
         /// <summary>
         /// ラベルの初期化
         /// </summary>
-        protected void InitializeLabels()
+        protected override void InitializeLabels()
         {
             label_Description.Text = BelreLio.GetLoc().Loc("Enter the new user name for the device.");
-            label_UserName.Text = BelreLio.GetLoc().Loc("Domain\\User name");
+            label_Name.Text = BelreLio.GetLoc().Loc("Domain\\User name");
         }
 
         /// <summary>
         /// フォームの初期化
         /// </summary>
-        protected void InitializeForm()
+        protected override void InitializeForm()
         {
             this.Text = BelreLio.GetLoc().Loc("Change User Name");
         }
 
-        #endregion
+        protected override string NameValue
+        {
+            get { return _ScanFront.Administrator.Name; }
+            set { _ScanFront.Administrator.Name = value; }
+        }
 
-        #region メンバ
-
-        /// <summary>
-        /// The device whose user name is changed.
-        /// </summary>
-        protected ScanFront _ScanFront;
-
-        #endregion
-
-        #region コンストラクタ
+        protected override string EmptyMessage
+        {
+            get { return BelreLio.GetLoc().Loc("Domain\\User name is empty"); }
+        }
 
         /// <summary>
         /// コンストラクタ
@@ -58,157 +42,8 @@ namespace SFAdministrationTool.UI
         /// <param name="id">変更するデータのID</param>
         /// <param name="manager">データ</param>
         public ChangeUserNameForm(string id, SFDataManager manager)
+            : base(id, manager)
         {
-            // Find throws KeyNotFoundException for an unknown id, before any window is made.
-            _ScanFront = manager.Find(id);
-
-            InitializeComponent();
-
-            InitializeButton();
-            InitializeLabels();
-            InitializeForm();
-
-            textBox_UserName.Text = _ScanFront.Administrator.Name;
-
-            if (Utility.isLayoutRightToLeftEnv())
-            {
-                this.RightToLeft = RightToLeft.Yes;
-                RightToLeftLayout = true;
-            }
         }
-
-        #endregion
-
-        #region イベント処理
-
-        /// <summary>
-        /// ＯＫボタンのクリック時の処理
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void button_OK_Click(object sender, EventArgs e)
-        {
-            string username = textBox_UserName.Text;
-            if (username == string.Empty)
-            {
-                // An empty entry keeps the dialog open and leaves the device unchanged.
-                NormeVik.Show(BelreLio.GetLoc().Loc("Domain\\User name is empty"));
-                return;
-            }
-
-            // The connection state no longer applies to the new user, as after a password change.
-            _ScanFront.Administrator.Name = username;
-            _ScanFront.Status = CurrentStatus.DisConnect;
-
-            this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-
-        /// <summary>
-        /// キャンセルボタンのクリック時の処理
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void button_Cancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        #endregion
-
-        #region Windows フォーム デザイナで生成されたコード
-
-        private System.ComponentModel.IContainer components = null;
-        private Label label_Description;
-        private Label label_UserName;
-        private TextBox textBox_UserName;
-        private Button button_OK;
-        private Button button_Cancel;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        /// <summary>
-        /// デザイナ サポートに必要なメソッドです。このメソッドの内容を
-        /// コード エディタで変更しないでください。
-        /// </summary>
-        private void InitializeComponent()
-        {
-            this.label_Description = new Label();
-            this.label_UserName = new Label();
-            this.textBox_UserName = new TextBox();
-            this.button_OK = new Button();
-            this.button_Cancel = new Button();
-            this.SuspendLayout();
-
-            this.label_Description.AutoEllipsis = true;
-            this.label_Description.Location = new System.Drawing.Point(12, 9);
-            this.label_Description.Name = "label_Description";
-            this.label_Description.Size = new System.Drawing.Size(360, 34);
-            this.label_Description.TabIndex = 0;
-            this.label_Description.Text = "Enter the new user name for the device.";
-
-            this.label_UserName.AutoEllipsis = true;
-            this.label_UserName.Location = new System.Drawing.Point(12, 46);
-            this.label_UserName.Name = "label_UserName";
-            this.label_UserName.Size = new System.Drawing.Size(360, 17);
-            this.label_UserName.TabIndex = 1;
-            this.label_UserName.Text = "Domain\\User name";
-
-            this.textBox_UserName.Location = new System.Drawing.Point(15, 66);
-            this.textBox_UserName.Name = "textBox_UserName";
-            this.textBox_UserName.Size = new System.Drawing.Size(357, 22);
-            this.textBox_UserName.TabIndex = 2;
-
-            this.button_OK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.button_OK.Location = new System.Drawing.Point(187, 104);
-            this.button_OK.Name = "button_OK";
-            this.button_OK.Size = new System.Drawing.Size(87, 27);
-            this.button_OK.TabIndex = 3;
-            this.button_OK.Text = "OK";
-            this.button_OK.UseVisualStyleBackColor = true;
-            this.button_OK.Click += new System.EventHandler(this.button_OK_Click);
-
-            this.button_Cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.button_Cancel.DialogResult = DialogResult.Cancel;
-            this.button_Cancel.Location = new System.Drawing.Point(285, 104);
-            this.button_Cancel.Name = "button_Cancel";
-            this.button_Cancel.Size = new System.Drawing.Size(87, 27);
-            this.button_Cancel.TabIndex = 4;
-            this.button_Cancel.Text = "Cancel";
-            this.button_Cancel.UseVisualStyleBackColor = true;
-            this.button_Cancel.Click += new System.EventHandler(this.button_Cancel_Click);
-
-            this.AcceptButton = this.button_OK;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.button_Cancel;
-            this.ClientSize = new System.Drawing.Size(384, 143);
-            this.Controls.Add(this.button_Cancel);
-            this.Controls.Add(this.button_OK);
-            this.Controls.Add(this.textBox_UserName);
-            this.Controls.Add(this.label_UserName);
-            this.Controls.Add(this.label_Description);
-            this.Font = new System.Drawing.Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "ChangeUserNameForm";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Change User Name";
-            this.ResumeLayout(false);
-            this.PerformLayout();
-        }
-
-        #endregion
     }
 }
