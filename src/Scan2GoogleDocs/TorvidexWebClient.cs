@@ -135,7 +135,6 @@ namespace Scan2GoogleDocs
             TraceLog.GetTrace().Trace(string.Format("CharacterSet : {0}", response.CharacterSet));
             TraceLog.GetTrace().Trace(string.Format("ContentEncoding : {0}", response.ContentEncoding));
             TraceLog.GetTrace().Trace(string.Format("IsFromCache : {0}", response.IsFromCache));
-            TraceLog.GetTrace().Trace(string.Format("IsMutuallyAuthenticated : {0}", response.IsMutuallyAuthenticated));
             for (int i = 0; i < response.Headers.Count; i++)
             {
                 String key = response.Headers.GetKey(i);

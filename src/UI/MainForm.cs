@@ -212,8 +212,9 @@ namespace SFAdministrationTool.UI
             // The values are given by position and must follow the designer column order: Active,
             // Hostname, UserName, LastAccess, Status, Details, OpenWebMenu, ID. The ID is in the
             // hidden last column. RowsAdded and the click handlers use it to find the device, so
-            // it must always be filled.
-            dataGridView1.Rows.Add(
+            // it must always be filled, before the row is added, since RowsAdded reads it.
+            DataGridViewRow row = new DataGridViewRow();
+            row.CreateCells(dataGridView1,
                 sf.Active,
                 sf.HostName,
                 sf.Administrator.Name,
@@ -223,6 +224,7 @@ namespace SFAdministrationTool.UI
                 Column_OpenWeb_Text,
                 sf.ID
                 );
+            dataGridView1.Rows.Add(row);
         }
 
         /// <summary>

@@ -9,17 +9,12 @@ using SFAdministrationTool.Data;
 namespace SFAdministrationTool.Tests
 {
     using Process = System.Diagnostics.Process;
-
-    /// <summary>
-    /// One stand-in ScanFront 400 (stubs/ScanFrontDevice) on its own loopback address, killed on
-    /// Dispose. The stand-in is built first when its dll is missing or older than its sources
-    /// (the solution's test command builds only the test project and what it references).
-    /// </summary>
+    /// <summary>One stand-in ScanFront 400 on its own loopback address, killed on Dispose.</summary>
     sealed class StandInDevice : IDisposable
     {
         public const string AdminPassword = "admin-pw", DevicePassword = "device-pw";
 
-        static readonly Lazy<string> Dll = new Lazy<string>(Build);
+        static readonly Lazy<string> Dll = new Lazy<string>(Locate);
         readonly Process _process;
         readonly List<string> _lines = new List<string>();
 
@@ -63,21 +58,13 @@ namespace SFAdministrationTool.Tests
         static Process Run(string file, string args) =>
             Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true });
 
-        static string Build()
+        static string Locate()
         {
+            // The test project builds the stand-in (a project reference that it does not load).
             string dir = Path.GetDirectoryName(new Uri(typeof(StandInDevice).Assembly.CodeBase).LocalPath);
             while (!File.Exists(Path.Combine(dir, "SFAdministrationTool.sln")))
                 dir = Path.GetDirectoryName(dir) ?? throw new DirectoryNotFoundException("no SFAdministrationTool.sln above the tests");
-            string project = Path.Combine(dir, "stubs", "ScanFrontDevice");
-            string dll = Path.Combine(project, "bin", "Debug", "net10.0", "ScanFrontDevice.dll");
-            if (File.Exists(dll) && Directory.GetFiles(project, "*.cs*").All(f => File.GetLastWriteTimeUtc(f) <= File.GetLastWriteTimeUtc(dll)))
-                return dll;
-            using (Process build = Run("dotnet", $"build \"{project}\" -c Debug --disable-build-servers -nologo -v q"))
-            {
-                string output = build.StandardOutput.ReadToEnd();
-                build.WaitForExit();
-                return build.ExitCode == 0 ? dll : throw new InvalidOperationException("building the stand-in failed:\n" + output);
-            }
+            return Path.Combine(dir, "stubs", "ScanFrontDevice", "bin", "Debug", "net10.0", "ScanFrontDevice.dll");
         }
     }
 }
