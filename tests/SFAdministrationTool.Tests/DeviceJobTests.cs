@@ -21,9 +21,18 @@ namespace SFAdministrationTool.Tests
     {
         readonly string _folder = Path.Combine(Path.GetTempPath(), "DeviceJobTests_" + Guid.NewGuid().ToString("N"));
 
-        public DeviceJobTests() => Directory.CreateDirectory(_folder);
+        public DeviceJobTests()
+        {
+            Directory.CreateDirectory(_folder);
+            // MainForm loads its saved list from the application data folder: keep it in the test's folder.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _folder);
+        }
 
-        public void Dispose() => Directory.Delete(_folder, true);
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            Directory.Delete(_folder, true);
+        }
 
         [Fact]
         public void CheckConnection_EndsEachDeviceInTheStateOfWhatAnswers()
