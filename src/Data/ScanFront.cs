@@ -483,7 +483,16 @@ namespace SFAdministrationTool.Data
         }
         public void OpenWebMenu()
         {
-            System.Diagnostics.Process.Start(this.UrlScheme + this.HostName + ":" + this.WebAppPortIndirect + "/");
+            string url = this.UrlScheme + this.HostName + ":" + this.WebAppPortIndirect + "/";
+            // Mono cannot shell-execute a URL: on Unix the desktop's opener gets it.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                System.Diagnostics.Process.Start("xdg-open", url);
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(url);
+            }
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the ScanFront 400 device, used to run the administration tool without the hardware.
 // One process plays one device (state in memory): the web application under /chorin-webapp and the
-// web API under /api/v2, as /work/shared/scanfront-device.md describes, over HTTPS and HTTP.
+// web API under /api/v2, as ../shared/scanfront-device.md (from the project root) describes, over HTTPS and HTTP.
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -73,6 +73,8 @@ app.Run(async ctx =>
         await Api(ctx, path["/api/v2/".Length..].Trim('/'));
     else if (path == "/chorin-webapp" || path.StartsWith("/chorin-webapp/", StringComparison.OrdinalIgnoreCase))
         await WebApp(ctx, path["/chorin-webapp".Length..].Trim('/'));
+    else if (path == "/")
+        ctx.Response.Redirect("/chorin-webapp/"); // the web menu's top, where Open Web Menu goes
     else
         ctx.Response.StatusCode = 404;
 });

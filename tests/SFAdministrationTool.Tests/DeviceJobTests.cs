@@ -108,6 +108,39 @@ namespace SFAdministrationTool.Tests
         }
 
         [Fact]
+        public void OpenWebMenu_HandsTheDevicesAddressToXdgOpen_ButNothingWhereNoDeviceRuns()
+        {
+            // A stand-in xdg-open first on PATH notes each address that it is handed.
+            string bin = Path.Combine(_folder, "bin"), opened = Path.Combine(_folder, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" >> '{opened}'\n");
+            System.Diagnostics.Process.Start("chmod", $"+x \"{Path.Combine(bin, "xdg-open")}\"").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+            try
+            {
+                using (var device = new StandInDevice("127.0.0.43"))
+                using (var main = new MainForm())
+                {
+                    using (var answers = new DialogAnswers())
+                    {
+                        ClickCell(main, new ScanFront("127.0.0.39") { Active = true }, "Column_OpenWebMenu");
+                        Assert.Equal(1, answers.MessageBoxes); // "Failed to connect."
+                        ClickCell(main, device.NewScanFront(), "Column_OpenWebMenu");
+                        Assert.Equal(1, answers.MessageBoxes);
+                    }
+                    for (var watch = Stopwatch.StartNew(); !File.Exists(opened) && watch.ElapsedMilliseconds < 10000;)
+                        System.Threading.Thread.Sleep(50);
+                    Assert.Equal(new[] { "https://127.0.0.43:50443/" }, File.ReadAllLines(opened));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
         public void BackupAllSettings_RestoredOntoAnotherDevice_ChangesWhatItsDetailsShow()
         {
             using (var source = new StandInDevice("127.0.0.36", "--user", "alice=ldap.example", "--version", "2.0.0"))
@@ -259,16 +292,18 @@ namespace SFAdministrationTool.Tests
             AssertState(sf, CurrentStatus.Connect, 0);
         }
 
-        /// <summary>Lists the device in MainForm's grid and clicks its "Check Details..." cell.</summary>
-        static void ClickDetails(MainForm main, ScanFront sf)
+        static void ClickDetails(MainForm main, ScanFront sf) => ClickCell(main, sf, "Column_Details");
+
+        /// <summary>Lists the device in MainForm's grid and clicks its cell in the given button column.</summary>
+        static void ClickCell(MainForm main, ScanFront sf, string column)
         {
             Priv.Get<SFDataManager>(main, "_DataManager").AddScanFront(sf);
             Priv.Call(main, "UpdateGridView");
             var grid = Priv.Get<DataGridView>(main, "dataGridView1");
             int idColumn = Priv.Get<DataGridViewColumn>(main, "Column_ID").Index;
             int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[idColumn].Value == sf.ID).Index;
-            Priv.Call(main, "Column_Details_Clicked",
-                new DataGridViewCellEventArgs(Priv.Get<DataGridViewColumn>(main, "Column_Details").Index, row));
+            Priv.Call(main, "dataGridView1_CellContentClick", grid,
+                new DataGridViewCellEventArgs(Priv.Get<DataGridViewColumn>(main, column).Index, row));
         }
 
         static void AssertState(ScanFront sf, CurrentStatus status, int error)
