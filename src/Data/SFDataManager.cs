@@ -535,8 +535,10 @@ namespace SFAdministrationTool.Data
         /// </summary>
         public void ChangeHostName(string id)
         {
-            ChangeHostNameForm form = new ChangeHostNameForm(id, this);
-            form.ShowDialog();
+            using (ChangeHostNameForm form = new ChangeHostNameForm(id, this))
+            {
+                form.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -544,8 +546,10 @@ namespace SFAdministrationTool.Data
         /// </summary>
         public void ChangeUserName(string id)
         {
-            ChangeUserNameForm form = new ChangeUserNameForm(id, this);
-            form.ShowDialog();
+            using (ChangeUserNameForm form = new ChangeUserNameForm(id, this))
+            {
+                form.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -555,7 +559,9 @@ namespace SFAdministrationTool.Data
         {
             // データの変更
             SetDomainCredentialsForm form = new SetDomainCredentialsForm();
-            if (form.ShowDialog() != DialogResult.OK)
+            DialogResult result = form.ShowDialog();
+            form.Dispose();
+            if (result != DialogResult.OK)
             {
                 return;
             }

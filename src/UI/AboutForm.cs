@@ -19,7 +19,7 @@ namespace SFAdministrationTool.UI
         protected void InitializeButton()
         {
             button_OK.Text = BelreLio.GetLoc().Loc("OK");
-            button_Lisences.Text = BelreLio.GetLoc().Loc("Third Party Lisences") + "...";
+            button_Lisences.Text = BelreLio.GetLoc().Loc("Third Party Licences") + "...";
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace SFAdministrationTool.UI
             this.button_Lisences.Name = "button_Lisences";
             this.button_Lisences.Size = new System.Drawing.Size(180, 27);
             this.button_Lisences.TabIndex = 2;
-            this.button_Lisences.Text = "Third Party Lisences...";
+            this.button_Lisences.Text = "Third Party Licences...";
             this.button_Lisences.UseVisualStyleBackColor = true;
             this.button_Lisences.Click += new System.EventHandler(this.button_Lisences_Click);
 

@@ -108,7 +108,7 @@ namespace SFAdministrationTool.UI
 			this.Name = "LisencesForm";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.Text = BelreLio.GetLoc().Loc("Third Party Lisences");
+			this.Text = BelreLio.GetLoc().Loc("Third Party Licences");
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -724,8 +724,10 @@ namespace SFAdministrationTool.UI
 			try 
 			{
 				//"Add Data"ダイアログを表示、リストに追加
-				AddDataForm frm = new AddDataForm(this._DataManager);
-				frm.ShowDialog();
+				using (AddDataForm frm = new AddDataForm(this._DataManager))
+				{
+					frm.ShowDialog();
+				}
 			
 				//GridView更新
 				UpdateGridView();
@@ -845,8 +847,10 @@ namespace SFAdministrationTool.UI
 			}
 
 			//処理ダイアログを表示
-			ProcessForm form = new ProcessForm(this._DataManager, this._ImportData, instruction);
-			form.ShowDialog();
+			using (ProcessForm form = new ProcessForm(this._DataManager, this._ImportData, instruction))
+			{
+				form.ShowDialog();
+			}
 
 			//結果ダイアログを表示
 			ProcessResultForm resultFrm = new ProcessResultForm(this._ImportData, instruction);
@@ -1067,8 +1071,10 @@ namespace SFAdministrationTool.UI
 			//正常に取得したら表示
 			if(item.Status == CurrentStatus.Connect && item.LastError == AdminToolException.ERROR_SUCCESS)
 			{
-				SFDetailForm frm = new SFDetailForm(item, _DataManager);
-				frm.ShowDialog();
+				using (SFDetailForm frm = new SFDetailForm(item, _DataManager))
+				{
+					frm.ShowDialog();
+				}
 			}
 			else
 			{
@@ -1123,6 +1129,13 @@ namespace SFAdministrationTool.UI
 			//ヘッダーの場合の処理
 			if(e.RowIndex < 0)
 			{
+				return;
+			}
+
+			// Mono raises no CurrentCellDirtyStateChanged for a check box click: commit it here.
+			if (this.dataGridView1.Columns[e.ColumnIndex].Name == this.Column_Active.Name)
+			{
+				this.dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit);
 				return;
 			}
 
@@ -1261,6 +1274,8 @@ namespace SFAdministrationTool.UI
                         Column_Hostname.Index, 
                         currentGridView.CurrentCell.RowIndex);
                 dataGridView1_DoubleClick(sender, currentCell);
+                // The rebuilt grid's current cell is row 1's check box, which this Space would tick.
+                currentGridView.CurrentCell = currentGridView[Column_Hostname.Index, currentCell.RowIndex];
             }
         }
 

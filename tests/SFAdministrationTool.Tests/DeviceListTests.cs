@@ -174,6 +174,58 @@ namespace SFAdministrationTool.Tests
             Assert.Equal(1, Priv.Get<DataGridView>(main, "dataGridView1").Rows.Count);
         }
 
+        /// <summary>Shows a main window listing three unchecked devices.</summary>
+        static MainForm ShowUnchecked(out DataGridView grid)
+        {
+            var main = new MainForm();
+            foreach (string host in new[] { "sf-1.localhost", "sf-2.localhost", "sf-3.localhost" })
+                List(main).AddScanFront(new ScanFront(host));
+            Priv.Call(main, "UpdateGridView");
+            main.Show();
+            Application.DoEvents();
+            grid = Priv.Get<DataGridView>(main, "dataGridView1");
+            return main;
+        }
+
+        static bool[] Ticked(MainForm main) => Enumerable.Range(0, List(main).ScanFrontCount).Select(i => List(main).GetScanFront(i).Active).ToArray();
+
+        [Fact]
+        public void ClickingACheckBox_ChecksTheDeviceAtOnce()
+        {
+            using (var main = ShowUnchecked(out var grid))
+            {
+                int column = Priv.Get<DataGridViewColumn>(main, "Column_Active").Index;
+                foreach (int row in new[] { 0, 2 })
+                {
+                    // A mouse click in the middle of the box, as Mono's grid receives it.
+                    var cell = grid.GetCellDisplayRectangle(column, row, false);
+                    var box = grid[column, row].ContentBounds;
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + box.X + box.Width / 2, cell.Y + box.Y + box.Height / 2, 0);
+                    foreach (string raise in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                        Priv.Call(grid, raise, click);
+                }
+                Assert.Equal(new[] { true, false, true }, Ticked(main));
+                Assert.True(Priv.Get<Button>(main, "button_CheckScanFrontConnect").Enabled);
+            }
+        }
+
+        [Fact]
+        public void SpaceOnAHostName_RenamesTheDevice_AndTicksNoBox()
+        {
+            using (var main = ShowUnchecked(out var grid))
+            using (new DialogAnswers().On<ChangeHostNameForm>(f =>
+            {
+                Priv.Get<TextBox>(f, "textBox_Name").Text = "sf-renamed.localhost";
+                Priv.Get<Button>(f, "button_OK").PerformClick();
+            }))
+            {
+                grid.CurrentCell = grid[Priv.Get<DataGridViewColumn>(main, "Column_Hostname").Index, 1];
+                Priv.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Space));
+                Assert.Equal("sf-renamed.localhost", List(main).GetScanFront(1).HostName);
+                Assert.Equal(new[] { false, false, false }, Ticked(main));
+            }
+        }
+
         int _yesAnswers;
 
         /// <summary>Answers Mono's message box (an internal MessageBoxForm) with Yes; other forms untouched.</summary>

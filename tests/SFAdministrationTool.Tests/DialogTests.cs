@@ -43,22 +43,27 @@ namespace SFAdministrationTool.Tests
         }
 
         [Fact]
-        public void Add_AddsTheHost_AndRefusesAnEmptyOne()
+        public void Add_AddsTheHost_RefusesAnEmptyOne_AndDisposesTheDialog()
         {
-            var manager = new SFDataManager();
+            var main = new MainForm();
+            var manager = Priv.Get<SFDataManager>(main, "_DataManager");
+            int before = manager.ScanFrontCount, countAfterEmpty = -1;
             bool openAfterEmpty = false;
-            int countAfterEmpty = -1;
-            DialogResult result;
-            using (var answers = new DialogAnswers().On<AddDataForm>(
-                EmptyThenEnter("textBox_HostName", "127.0.0.50", o => { openAfterEmpty = o; countAfterEmpty = manager.ScanFrontCount; })))
+            Form dialog = null;
+            using (var answers = new DialogAnswers().On<AddDataForm>(f => EmptyThenEnter("textBox_HostName", "127.0.0.50",
+                o => { dialog = f; openAfterEmpty = o; countAfterEmpty = manager.ScanFrontCount; })(f)))
             {
-                result = new AddDataForm(manager).ShowDialog();
+                Priv.Call(main, "toolStripMenuItem_Add2List_Click", null, EventArgs.Empty);
                 Assert.Equal(1, answers.MessageBoxes);
             }
+            // Left to Mono's finalizer, a dialog that showed a message is laid out after its font is freed.
+            Assert.True(dialog.IsDisposed);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Assert.True(openAfterEmpty);
-            Assert.Equal(0, countAfterEmpty);
-            Assert.Equal(DialogResult.OK, result);
-            Assert.Equal("127.0.0.50", Assert.Single(List(manager)).HostName);
+            Assert.Equal(before, countAfterEmpty);
+            Assert.Equal(before + 1, manager.ScanFrontCount);
+            Assert.Equal("127.0.0.50", List(manager).Last().HostName);
         }
 
         [Fact]
