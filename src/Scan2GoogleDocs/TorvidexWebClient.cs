@@ -35,7 +35,7 @@ namespace Scan2GoogleDocs
         {
             // XPは切り替えるとつながらなくなるので回避する
             // Win7は切り替えないと特定サイトへつながらない
-            if (Environment.OSVersion.Version.Major <= 6 && Environment.OSVersion.Version.Minor <= 0)
+            if (Environment.OSVersion.Version < new Version(6, 1))
             {
                 if ((type & SecurityProtocolType.Tls11) == SecurityProtocolType.Tls11 || (type & SecurityProtocolType.Tls12) == SecurityProtocolType.Tls12)
                 {

@@ -312,7 +312,7 @@ namespace SFAdministrationTool.Web
             }
             else if (messagestr.Contains("  User name : "))
             {
-                int hwin = messagestr.IndexOf(':');
+                int hwin = messagestr.LastIndexOf(':');
                 int length = (messagestr.Length - messagestr.LastIndexOf(':'));
                 enstr = messagestr.Substring(hwin, length);
                 messagestr = messagestr.Substring(0, messagestr.LastIndexOf("  User name : "));

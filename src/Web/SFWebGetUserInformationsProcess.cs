@@ -41,6 +41,8 @@ namespace SFAdministrationTool.Web
             MakePostParams(postparams);
             TraceLog.GetTrace().Trace("MakePostParams(postparams);");
 
+            try
+            {
             string ret_html = Client.DOWNLOAD(GetProcessPath(), userfile, postparams);
 
             if (ret_html != string.Empty)
@@ -49,6 +51,13 @@ namespace SFAdministrationTool.Web
                 WebMenuPage analized = _Analizer.Analize(ret_html);
                 LoginSucceeded(analized, ret_html);
                 CheckWebError(analized, ret_html);
+            }
+            }
+            catch
+            {
+                // The caller deletes the file only when it gets its name back.
+                System.IO.File.Delete(userfile);
+                throw;
             }
             return userfile;
         }

@@ -390,8 +390,7 @@ namespace SFAdministrationTool.Web
 				string message2 = string.Empty;
 				message2 = message.Substring(startIndex, length);
 
-				// Without a ':' in the message, LastIndexOf returns -1 and Substring throws.
-				string cErrCode = message.Substring(0, message.LastIndexOf(":"));
+				string cErrCode = message.Split(':')[0];
 				if ((cErrCode == "800F0004") || (cErrCode == "800F000E"))
 				{
 					errorNo = 12;

@@ -11,7 +11,8 @@ namespace SFAdministrationTool.Web
 
             try
             {
-                Ping p = new Ping();
+                using (Ping p = new Ping())
+                {
                 PingReply r;
 
                 r = p.Send(address);
@@ -19,6 +20,7 @@ namespace SFAdministrationTool.Web
                 if (r.Status == IPStatus.Success)
                 {
                     bret = true;
+                }
                 }
             }
             catch (Exception excp)

@@ -23,6 +23,8 @@ namespace SFAdministrationTool.Web
             string tmpDirPath = Path.Combine(Path.GetTempPath(), tmpDirName);
             TraceLog.GetTrace().Trace("CreateDirectory");
             Directory.CreateDirectory(tmpDirPath);
+            try
+            {
 
             // コントローラのファイルパスを作る
             TraceLog.GetTrace().Trace("CreateController");
@@ -44,10 +46,21 @@ namespace SFAdministrationTool.Web
             TraceLog.GetTrace().Trace("CreateTar");
             TGZ.CreateTar(outputFilePath, tmpDirPath);
 
-            // 中間フォルダの削除
-            Directory.Delete(tmpDirPath, true);
-
             return 0;
+            }
+            finally
+            {
+                // 中間フォルダの削除（失敗したときも）
+                Directory.Delete(tmpDirPath, true);
+            }
+        }
+
+        /// <summary>
+        /// Encloses a value in the shell's single quotes, so the script reads it as one word as it is.
+        /// </summary>
+        protected static string ShellQuote(string value)
+        {
+            return "'" + value.Replace("'", "'\\''") + "'";
         }
     }
 }

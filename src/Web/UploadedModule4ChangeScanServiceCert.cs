@@ -20,12 +20,12 @@ namespace SFAdministrationTool.Web
             // リソースファイルからスクリプトを読み込む
             byte[] bytes = Properties.Resources.change_scanservice_cert;
             string script = Encoding.UTF8.GetString(bytes);
-            // スクリプト内の「PFX=」に証明書のファイル名、「PASS=」にパスワードを埋め込む
+            // スクリプト内の「PFX=」に証明書のファイル名、「PASS=」にパスワードを、シェルの引用符で囲んで埋め込む
             string certName = Path.GetFileName(m_certPath);
-            script = script.Replace("PFX=", "PFX=" + certName);
-            script = script.Replace("PASS=", "PASS=" + m_pass);
-            // スクリプトを出力
-            File.WriteAllText(filePath, script, System.Text.Encoding.UTF8);
+            script = script.Replace("PFX=", "PFX=" + ShellQuote(certName));
+            script = script.Replace("PASS=", "PASS=" + ShellQuote(m_pass));
+            // スクリプトを出力（BOMなし）
+            File.WriteAllText(filePath, script, new UTF8Encoding(false));
             return 0;
         }
         protected override int CreateModels(string folderPath)

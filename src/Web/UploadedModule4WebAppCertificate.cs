@@ -18,11 +18,11 @@ namespace SFAdministrationTool.Web
             // リソースファイルからスクリプトを読み込む
             byte[] bytes = Properties.Resources.certificate_for_application;
             string script = Encoding.UTF8.GetString(bytes);
-            // スクリプト内の「CERT_FILE=」に、証明書のファイル名を埋め込む
+            // スクリプト内の「CERT_FILE=」に、証明書のファイル名をシェルの引用符で囲んで埋め込む
             string certName = Path.GetFileName(m_certPath);
-            script = script.Replace("CERT_FILE=", "CERT_FILE=" + certName);
-            // スクリプトを出力
-            File.WriteAllText(filePath, script, System.Text.Encoding.UTF8);
+            script = script.Replace("CERT_FILE=", "CERT_FILE=" + ShellQuote(certName));
+            // スクリプトを出力（BOMなし）
+            File.WriteAllText(filePath, script, new UTF8Encoding(false));
             return 0;
         }
         protected override int CreateModels(string folderPath)

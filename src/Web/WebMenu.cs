@@ -87,7 +87,7 @@ namespace SFAdministrationTool.Web
         /// <returns></returns>
         protected CookieCollection GetCookiesFromLoginPage()
         {
-            HttpWebRequest webreq = (HttpWebRequest)WebRequest.Create(HEADER_HTTP + HostName + WebPath.LOGIN);
+            HttpWebRequest webreq = (HttpWebRequest)WebRequest.Create(CreateUri(WebPath.LOGIN));
             webreq.CookieContainer = new CookieContainer();
             CookieCollection cookies = new CookieCollection();
             using (HttpWebResponse webres = (HttpWebResponse)webreq.GetResponse())
@@ -162,16 +162,13 @@ namespace SFAdministrationTool.Web
         /// <returns></returns>
         protected byte[] GetWebMenuResponseData(ref HttpWebRequest webreq)
         {
-            Encoding enc = Encoding.ASCII;
-
-            string strRet = string.Empty;
+            MemoryStream data = new MemoryStream();
             using (HttpWebResponse webres = (HttpWebResponse)webreq.GetResponse())
             {
                 Stream webstream = webres.GetResponseStream();
-                StreamReader sr = new StreamReader(webstream, enc);
-                strRet = sr.ReadToEnd();
+                webstream.CopyTo(data);
             }
-            return enc.GetBytes(strRet);
+            return data.ToArray();
         }
         protected string CreateUri(string pagepath, List<PostParam> postparams)
         {

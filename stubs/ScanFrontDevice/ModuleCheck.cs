@@ -1,6 +1,7 @@
 // Stand-in for the ScanFront 400 device, used to run the administration tool without the hardware.
 // Checks an uploaded module as the device would: a plain tar holding sfum_controller.sh beside
-// the file it installs (a PFX with its password, a certificate, or a version-up .bin).
+// the file it installs (a PFX with its password, a certificate, or a version-up .bin). The device runs
+// the controller, so it must start with #!, and reads its NAME=VALUE lines as sh does.
 using System.Formats.Tar;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -26,12 +27,13 @@ static class ModuleCheck
         catch (Exception e) { return (false, $"not a tar: {e.Message}", null); }
 
         if (!files.TryGetValue("sfum_controller.sh", out var controller)) return (false, "no sfum_controller.sh", null);
+        if (controller.Length < 2 || controller[0] != '#' || controller[1] != '!') return (false, "sfum_controller.sh does not start with #!", null);
         var lines = Lines(Encoding.UTF8.GetString(controller));
-        string? Setting(string key) => lines.FirstOrDefault(l => l.StartsWith(key))?[key.Length..];
+        string? Setting(string key) => lines.FirstOrDefault(l => l.StartsWith(key)) is string line ? ShellWord(line[key.Length..]) : null;
 
         if (Setting("PFX=") is string pfxName)
         {
-            if (!files.TryGetValue(FileName(pfxName.Trim().Trim('"')), out var pfx)) return (false, $"PFX file {pfxName} missing", null);
+            if (!files.TryGetValue(FileName(pfxName), out var pfx)) return (false, $"PFX file {pfxName} missing", null);
             try
             {
                 using var cert = X509CertificateLoader.LoadPkcs12(pfx, Setting("PASS=") ?? "");
@@ -41,7 +43,7 @@ static class ModuleCheck
         }
         if (Setting("CERT_FILE=") is string certName)
         {
-            if (!files.TryGetValue(FileName(certName.Trim().Trim('"')), out var data)) return (false, $"certificate file {certName} missing", null);
+            if (!files.TryGetValue(FileName(certName), out var data)) return (false, $"certificate file {certName} missing", null);
             try
             {
                 using var cert = X509CertificateLoader.LoadCertificate(data);
@@ -58,5 +60,27 @@ static class ModuleCheck
 
     static string FileName(string path) => path[(path.LastIndexOfAny(['/', '\\']) + 1)..];
 
-    static List<string> Lines(string text) => text.TrimStart('\uFEFF').Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+    static List<string> Lines(string text) => text.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+
+    // The first word of the text as sh reads it: up to unquoted blank, without its quotes and backslashes.
+    static string ShellWord(string text)
+    {
+        var word = new StringBuilder();
+        for (int i = 0; i < text.Length && !char.IsWhiteSpace(text[i]); i++)
+        {
+            if (text[i] == '\'')
+            {
+                int end = text.IndexOf('\'', i + 1);
+                if (end < 0) end = text.Length;
+                word.Append(text, i + 1, end - i - 1);
+                i = end;
+            }
+            else if (text[i] == '"')
+                for (i++; i < text.Length && text[i] != '"'; i++)
+                    word.Append(text[i] == '\\' && i + 1 < text.Length && "$`\"\\".Contains(text[i + 1]) ? text[++i] : text[i]);
+            else
+                word.Append(text[i] == '\\' && i + 1 < text.Length ? text[++i] : text[i]);
+        }
+        return word.ToString();
+    }
 }

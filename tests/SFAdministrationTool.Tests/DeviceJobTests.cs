@@ -196,12 +196,14 @@ namespace SFAdministrationTool.Tests
         {
             using (var device = new StandInDevice("127.0.0.40"))
             {
-                string pfx = MakeCertificate(_folder, "scan.example", "pfx-pw") + ".pfx";
+                // A file name and a password with a space and a quote: the device's shell reads them as they are.
+                string pfx = Path.Combine(_folder, "scan cert's.pfx");
+                File.Move(MakeCertificate(_folder, "scan.example", "pfx pw's") + ".pfx", pfx);
                 string notPfx = Path.Combine(_folder, "other.pfx");
                 File.WriteAllText(notPfx, "not a certificate");
                 ScanFront sf = device.NewScanFront();
 
-                RunBatch(ServerCertificate(pfx, "pfx-pw"), sf);
+                RunBatch(ServerCertificate(pfx, "pfx pw's"), sf);
                 AssertState(sf, CurrentStatus.Connect, 0);
                 Assert.True(device.Printed("applied server certificate CN=scan.example"));
 
@@ -338,7 +340,7 @@ namespace SFAdministrationTool.Tests
         {
             string path = Path.Combine(folder, name);
             Openssl($"req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN={name} -keyout \"{path}.key\" -out \"{path}.pem\"");
-            Openssl($"pkcs12 -export -in \"{path}.pem\" -inkey \"{path}.key\" -out \"{path}.pfx\" -passout pass:{password}"
+            Openssl($"pkcs12 -export -in \"{path}.pem\" -inkey \"{path}.key\" -out \"{path}.pfx\" -passout \"pass:{password}\""
                 + " -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1");
             return path;
         }
