@@ -260,11 +260,12 @@ namespace SFAdministrationTool.Data
             {
                 foreach (var item in ScanFrontList)
                 {
-                    string str = string.Format("{0},{1},{2},{3},{4}", 
+                    // A free-text field is quoted, its quotes doubled, so a comma or quote in it stays in it.
+                    string str = string.Format("{0},{1},\"{2}\",\"{3}\",{4}", 
                         item.HostName,                                              // ip address
                         SFAdministrationToolEncryptor.ToEncryptedString(item.Administrator.Password),       // administrator password
-                        item.DevicePassword,                                        // device password
-                        item.WebAppBase,                                            // webapplication base
+                        item.DevicePassword.Replace("\"", "\"\""),                  // device password
+                        item.WebAppBase.Replace("\"", "\"\""),                      // webapplication base
                         item.WebAppPort                                             // webapplication port
                         );
                     sw.WriteLine(str);
@@ -439,6 +440,11 @@ namespace SFAdministrationTool.Data
                 foreach (XmlNode subnode in subnodes)
                 {
                     ScanFront sf = GetItemFromNode(subnode);
+                    if (sf == null)
+                    {
+                        // a comment or other node that is no device
+                        continue;
+                    }
                     if (MaxCount <= this.ScanFrontList.Count)
                     {
                         if (!cancel)
@@ -460,7 +466,7 @@ namespace SFAdministrationTool.Data
 
         public void FromCSV(string filepath)
         {
-            using (TextFieldParser parser = new TextFieldParser(filepath, System.Text.Encoding.GetEncoding("Shift_JIS")))
+            using (TextFieldParser parser = new TextFieldParser(filepath, System.Text.Encoding.UTF8))
             {
                 parser.SetDelimiters(new string[] { "," });
 
@@ -510,7 +516,10 @@ namespace SFAdministrationTool.Data
                 foreach (XmlNode subnode in subnodes)
                 {
                     ScanFront sf = GetItemFromNode(subnode);
-                    this.ScanFrontList.Add(sf);
+                    if (sf != null)
+                    {
+                        this.ScanFrontList.Add(sf);
+                    }
                 }
             }
         }
@@ -641,6 +650,10 @@ namespace SFAdministrationTool.Data
                     {
                         textboxDevicePassword = form.TextBoxDevicePassword;
                     }
+                }
+                if (form != null)
+                {
+                    form.Dispose();
                 }
 
                 if (result == DialogResult.Cancel)

@@ -190,9 +190,11 @@ namespace SFAdministrationTool.UI
         {
             foreach (DataGridViewRow row in this.dataGridView1.Rows)
             {
-                // Setting Value in code also checks rows whose cell is read-only; ReadOnly only
-                // blocks edits by the user.
-                row.Cells[this.Column_Active.Name].Value = true;
+                // Rows greyed out by RowsAdded keep their read-only cell unchecked.
+                if (!row.Cells[this.Column_Active.Name].ReadOnly)
+                {
+                    row.Cells[this.Column_Active.Name].Value = true;
+                }
             }
         }
 
@@ -224,7 +226,7 @@ namespace SFAdministrationTool.UI
                 DialogResult dr = NormeVik.Show("移動の際にユーザデータのバックアップを取りますか？",BelreLio.GetLoc().Loc("Confirmation"), MessageBoxButtons.YesNo);
                 if (dr == DialogResult.Yes)
                 {
-                    FolderBrowserDialog fdlg = new FolderBrowserDialog();
+                    using (FolderBrowserDialog fdlg = new FolderBrowserDialog())
                     if (fdlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         processInst.ProcessPath = fdlg.SelectedPath;
@@ -258,6 +260,7 @@ namespace SFAdministrationTool.UI
                 // ここで上書き確認
                 ConfirmOverwriteForm confirmOverwrite = new ConfirmOverwriteForm(processInst, this._ScanFront, this._DataManager);
                 DialogResult slctdlg = confirmOverwrite.ShowDialog();
+                confirmOverwrite.Dispose();
 
                 // Anything other than OK in the overwrite confirmation cancels the whole move.
                 if (slctdlg != DialogResult.OK)
@@ -267,9 +270,11 @@ namespace SFAdministrationTool.UI
 
                 ProcessForm pf = new ProcessForm(_ScanFront, processInst);
                 pf.ShowDialog();
+                pf.Dispose();
 
                 ProcessResultForm rf = new ProcessResultForm(_ScanFront, processInst);
                 rf.ShowDialog();
+                rf.Dispose();
 
                 processInst = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.BatchRestoreUserData, string.Empty);
                 // The instruction was just replaced, so the backup path is carried over from dir
@@ -287,17 +292,21 @@ namespace SFAdministrationTool.UI
                 // and delete steps use the source device.
                 pf = new ProcessForm(_DataManager, processInst);
                 pf.ShowDialog();
+                pf.Dispose();
 
                 rf = new ProcessResultForm(_DataManager, processInst);
                 rf.ShowDialog();
+                rf.Dispose();
 
                 processInst = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.DeleteUsers, string.Empty);
 
                 pf = new ProcessForm(_ScanFront, processInst);
                 pf.ShowDialog();
+                pf.Dispose();
 
                 rf = new ProcessResultForm(_ScanFront, processInst);
                 rf.ShowDialog();
+                rf.Dispose();
 
                 SFWebGetUserInformationsProcess sfp = new SFWebGetUserInformationsProcess();
 

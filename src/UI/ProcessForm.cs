@@ -78,6 +78,8 @@ namespace SFAdministrationTool.UI
 		/// <summary>
 		/// Cycles through 12 embedded frames at 100 ms each, so one full turn takes about 1.2 s. If
 		/// a frame resource is missing, that frame is skipped and the previous image stays shown.
+		/// Each frame is handed to the UI thread with BeginInvoke (an Invoke would wait on
+		/// _DisposeDialog's Join), which makes the image and disposes the previous one.
 		/// </summary>
 		private void ShowSpinnerProc()
 		{
@@ -88,7 +90,7 @@ namespace SFAdministrationTool.UI
 				System.IO.Stream myStream =	System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(strFile);
 				if(myStream != null)
 				{
-					pictureBox_Progress.Image = new Bitmap(myStream);
+					this.BeginInvoke((MethodInvoker)delegate { SetSpinnerFrame(myStream); });
 				}
 				System.Threading.Thread.Sleep(100);
 				nFileIndex = nFileIndex + 1;
@@ -99,6 +101,24 @@ namespace SFAdministrationTool.UI
 				}
 			}
 		}		
+
+		/// <summary>
+		/// Runs on the UI thread. A frame that arrives after _DisposeDialog stopped the spinner is
+		/// dropped, so no image is set on a closed form.
+		/// </summary>
+		private void SetSpinnerFrame(System.IO.Stream frame)
+		{
+			if (!IsActionSpinner)
+			{
+				return;
+			}
+			Image previous = pictureBox_Progress.Image;
+			pictureBox_Progress.Image = new Bitmap(frame);
+			if (previous != null)
+			{
+				previous.Dispose();
+			}
+		}
 		#endregion [---process func for ShowMessage---]
 
 		#endregion [---IsActionSpinner---]
@@ -172,7 +192,8 @@ namespace SFAdministrationTool.UI
 
 		/// <summary>
 		/// Maximum matches the number of PerformStep calls the matching worker makes, so the bar
-		/// fills as the last item ends.
+		/// fills as the last item ends. Delete and batch backup of one scanner's users make a single
+		/// call, so their one step is the whole bar.
 		/// </summary>
 		protected void InitializeProgressBar()
 		{
@@ -192,6 +213,10 @@ namespace SFAdministrationTool.UI
 				}
 			}
 			progressBar.Step = 1;
+			if(null == _Manager && null != _ScanFront && _Instruction.GetType() != typeof(BackUpUsersInstruction))
+			{
+				progressBar.Step = progressBar.Maximum;
+			}
 		}
 
 		#endregion [---Function---]

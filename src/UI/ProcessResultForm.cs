@@ -120,13 +120,13 @@ namespace SFAdministrationTool.UI
 		{
 			if(_Manager!=null)
 			{
-				ResultDetailForm rdform = new ResultDetailForm(_Manager, _Instruction);
+				using (ResultDetailForm rdform = new ResultDetailForm(_Manager, _Instruction))
 				
 				rdform.ShowDialog();
 			}
 			else if(_ScanFront != null)
 			{
-				ResultDetailForm rdform = new ResultDetailForm(_ScanFront, _Instruction);
+				using (ResultDetailForm rdform = new ResultDetailForm(_ScanFront, _Instruction))
 				rdform.ShowDialog();
 			}
 		}

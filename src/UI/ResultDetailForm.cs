@@ -145,10 +145,10 @@ namespace SFAdministrationTool.UI
                                 dataGridView.Rows[count].Cells[Column_Result.Name].Style.BackColor = Color.Magenta;
                             }
 
-                            // Status cell colours are aqua for the two registration states, the
-                            // default colour for disconnected or aborted, and yellow for any other
-                            // state.
-                            if (scanFront.Status == CurrentStatus.RegistWaiting || scanFront.Status == CurrentStatus.RegistSuccess)
+                            // Status cell colours are aqua for a connected device and the two
+                            // registration states, the default colour for disconnected or aborted,
+                            // and yellow for any other state.
+                            if (scanFront.Status == CurrentStatus.Connect || scanFront.Status == CurrentStatus.RegistWaiting || scanFront.Status == CurrentStatus.RegistSuccess)
                             {
                                 dataGridView.Rows[count].Cells[Column_Status.Name].Style.BackColor = Color.Aqua;
                             }
@@ -173,7 +173,7 @@ namespace SFAdministrationTool.UI
                         {
                             string ErrorString = string.Empty;
 
-                            if (sf.LastError == 12) //Failure about logon
+                            if (user.LastError == 12) //Failure about logon
                             {
                                 ErrorString = user.LastErrorString;
                             }

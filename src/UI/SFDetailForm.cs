@@ -162,16 +162,16 @@ namespace SFAdministrationTool.UI
     private void BatchProcessMenu_Click(ProcessInstruction instruction)
     {
       // OKキャンセルウィンドウ
-      ConfirmationForm confirmation = new ConfirmationForm(instruction, _ScanFront);
+      using (ConfirmationForm confirmation = new ConfirmationForm(instruction, _ScanFront))
       // If the user cancels, nothing runs and no progress or result window is shown.
       if (confirmation.ShowDialog() != DialogResult.OK) return;
 
       // OKならば、バッチ処理を実行する
-      ProcessForm progress = new ProcessForm(_ScanFront, instruction);
+      using (ProcessForm progress = new ProcessForm(_ScanFront, instruction))
       progress.ShowDialog();
 
       // 結果の出力。
-      ProcessResultForm result = new ProcessResultForm(_ScanFront, instruction);
+      using (ProcessResultForm result = new ProcessResultForm(_ScanFront, instruction))
       result.ShowDialog();
     }
     /// <summary>

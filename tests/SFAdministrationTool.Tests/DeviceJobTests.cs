@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using SFAdministrationTool.Data;
@@ -243,6 +244,7 @@ namespace SFAdministrationTool.Tests
                 manager.AddScanFront(ok);
                 manager.AddScanFront(wrongPassword);
                 string[] shown = null;
+                System.Drawing.Color[] statusColours = null;
                 using (new DialogAnswers()
                     .On<ConfirmationForm>(f => Priv.Get<Button>(f, "button_OK").PerformClick())
                     .On<ProcessResultForm>(f =>
@@ -253,6 +255,9 @@ namespace SFAdministrationTool.Tests
                     .On<ResultDetailForm>(f =>
                     {
                         shown = GridRows(f, "dataGridView", "Column_IPAddress", "Column_Result", "Column_Status", "Column_ErrorNo", "Column_ErrorDetail");
+                        int status = Priv.Get<DataGridViewColumn>(f, "Column_Status").Index;
+                        statusColours = Priv.Get<DataGridView>(f, "dataGridView").Rows.Cast<DataGridViewRow>()
+                            .Select(r => r.Cells[status].Style.BackColor).ToArray();
                         Priv.Get<Button>(f, "button_SaveXML").PerformClick();
                         f.Close();
                     })
@@ -264,6 +269,8 @@ namespace SFAdministrationTool.Tests
 
                 Assert.Equal(2, shown?.Length);
                 Assert.Equal(new[] { "0", "18" }, shown.Select(r => r.Split('|')[3]));
+                // A device that answered is aqua, as in the main list; a failed one is yellow.
+                Assert.Equal(new[] { System.Drawing.Color.Aqua, System.Drawing.Color.Yellow }, statusColours);
                 Assert.Equal(shown, XDocument.Load(saved).Root.Elements("Item").Select(i => string.Join("|",
                     new[] { "name", "result", "status", "error_no", "error_detail" }.Select(a => (string)i.Attribute(a)))));
             }
@@ -277,7 +284,16 @@ namespace SFAdministrationTool.Tests
             foreach (ScanFront sf in devices)
                 manager.AddScanFront(sf);
             using (var form = new ProcessForm(manager, instruction))
+            {
+                // The spinner's frames, like every change to the dialog, are made on its own thread.
+                int uiThread = Thread.CurrentThread.ManagedThreadId, framesElsewhere = 0;
+                Priv.Get<PictureBox>(form, "pictureBox_Progress").Invalidated += (s, e) =>
+                {
+                    if (Thread.CurrentThread.ManagedThreadId != uiThread) framesElsewhere++;
+                };
                 form.ShowDialog(); // runs the job on every checked device, then closes itself
+                Assert.Equal(0, framesElsewhere);
+            }
         }
 
         static ProcessInstruction ServerCertificate(string pfx, string password)
