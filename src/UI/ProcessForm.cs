@@ -193,7 +193,7 @@ namespace SFAdministrationTool.UI
 		/// <summary>
 		/// Maximum matches the number of PerformStep calls the matching worker makes, so the bar
 		/// fills as the last item ends. Delete and batch backup of one scanner's users make a single
-		/// call, so their one step is the whole bar.
+		/// call, so their bar has one step.
 		/// </summary>
 		protected void InitializeProgressBar()
 		{
@@ -209,14 +209,10 @@ namespace SFAdministrationTool.UI
 				}
 				else if(null != _ScanFront)
 				{
-					progressBar.Maximum = _ScanFront.ActiveUserCount;
+					progressBar.Maximum = (_Instruction.GetType() == typeof(BackUpUsersInstruction)) ? _ScanFront.ActiveUserCount : 1;
 				}
 			}
 			progressBar.Step = 1;
-			if(null == _Manager && null != _ScanFront && _Instruction.GetType() != typeof(BackUpUsersInstruction))
-			{
-				progressBar.Step = progressBar.Maximum;
-			}
 		}
 
 		#endregion [---Function---]
