@@ -388,7 +388,7 @@ namespace SFAdministrationTool.Data
                 int retcnt = 0;
                 foreach (SFUser user in this.User)
                 {
-                    if (user.Active && user.LastError == 0)
+                    if (user.Active && user.LastError == AdminToolException.ERROR_SUCCESS)
                     {
                         retcnt++;
                     }

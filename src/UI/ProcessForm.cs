@@ -338,8 +338,8 @@ namespace SFAdministrationTool.UI
 						TraceLog.GetTrace().Trace("Abort flag on");
 						if(_Manager.GetScanFront(nIndex).Active)
 						{
-							_Manager.GetScanFront(nIndex).LastError = 13;
-							_Manager.GetScanFront(nIndex).LastErrorString = AdminToolException.ErrorNo2String(13);
+							_Manager.GetScanFront(nIndex).LastError = AdminToolException.ERROR_ABORT;
+							_Manager.GetScanFront(nIndex).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_ABORT);
 							_Manager.GetScanFront(nIndex).Status = CurrentStatus.Abort;
 						}
 						continue;
@@ -391,8 +391,8 @@ namespace SFAdministrationTool.UI
 							TraceLog.GetTrace().Trace("Abort flag on");
 							if(_ScanFront.User[i].Active)
 							{
-								_ScanFront.User[i].LastError = 13;
-								_ScanFront.User[i].LastErrorString = AdminToolException.ErrorNo2String(13);
+								_ScanFront.User[i].LastError = AdminToolException.ERROR_ABORT;
+								_ScanFront.User[i].LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_ABORT);
 								_ScanFront.User[i].Status = CurrentStatus.Abort;
 							}
 							continue;
@@ -474,8 +474,8 @@ namespace SFAdministrationTool.UI
 					if(Abort)
 					{
 						TraceLog.GetTrace().Trace("Abort flag on");
-						_ImportData.GetScanFront(i).LastError = 13;
-						_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(13);
+						_ImportData.GetScanFront(i).LastError = AdminToolException.ERROR_ABORT;
+						_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_ABORT);
 						_ImportData.GetScanFront(i).Status = CurrentStatus.RegistFailed;
 						continue;
 					}
@@ -484,8 +484,8 @@ namespace SFAdministrationTool.UI
 					if(bLicenseErr)
 					{
 						TraceLog.GetTrace().Trace("Abort flag on");
-						_ImportData.GetScanFront(i).LastError = 15;
-						_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(15);
+						_ImportData.GetScanFront(i).LastError = AdminToolException.ERROR_MAXIMUM_EXCEED;
+						_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_MAXIMUM_EXCEED);
 						_ImportData.GetScanFront(i).Status = CurrentStatus.RegistFailed;
 						continue;
 					}
@@ -525,8 +525,8 @@ namespace SFAdministrationTool.UI
 							}
 							else if(dres == DialogResult.No)
 							{
-								_ImportData.GetScanFront(i).LastError = 16;
-								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(16);
+								_ImportData.GetScanFront(i).LastError = AdminToolException.ERROR_REFUSE_OVERWRITE;
+								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_REFUSE_OVERWRITE);
 								_ImportData.GetScanFront(i).Status = CurrentStatus.RegistFailed;
 								break;
 							}
@@ -534,8 +534,8 @@ namespace SFAdministrationTool.UI
 							{
 								TraceLog.GetTrace().Trace("Processform DoItemImportProcess now on closing");
 								Abort = true;
-								_ImportData.GetScanFront(i).LastError = 13;
-								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(13);
+								_ImportData.GetScanFront(i).LastError = AdminToolException.ERROR_ABORT;
+								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_ABORT);
 								_ImportData.GetScanFront(i).Status = CurrentStatus.RegistFailed;
 								break;
 							}	
@@ -560,14 +560,14 @@ namespace SFAdministrationTool.UI
 							}
 							if(!Abort)
 							{
-								_ImportData.GetScanFront(i).LastError = 15;
-								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(15);
+								_ImportData.GetScanFront(i).LastError = AdminToolException.ERROR_MAXIMUM_EXCEED;
+								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_MAXIMUM_EXCEED);
 								_ImportData.GetScanFront(i).Status = CurrentStatus.RegistFailed;
 							}
 							else
 							{
-								_ImportData.GetScanFront(i).LastError = 13;
-								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(13);
+								_ImportData.GetScanFront(i).LastError = AdminToolException.ERROR_ABORT;
+								_ImportData.GetScanFront(i).LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_ABORT);
 								_ImportData.GetScanFront(i).Status = CurrentStatus.RegistFailed;
 							}
 						}

@@ -65,7 +65,7 @@ namespace SFAdministrationTool.UI
         {
             bool ret = false;
 
-            if (ErrorNo == 0)
+            if (ErrorNo == AdminToolException.ERROR_SUCCESS)
             {
                 ret = true;
             }
@@ -120,7 +120,7 @@ namespace SFAdministrationTool.UI
 
                             // For logon failures the detail is the stored error text, not the text
                             // looked up from the number.
-                            if (scanFront.LastError == 12) //Failure about logon
+                            if (scanFront.LastError == AdminToolException.ERROR_FROM_SCANFRONT) //Failure about logon
                             {
                                 ErrorString = scanFront.LastErrorString;
                             }
@@ -136,7 +136,7 @@ namespace SFAdministrationTool.UI
 
                             // The result cell is aquamarine when the error number is 0 and magenta
                             // for any other value.
-                            if (scanFront.LastError == 0)
+                            if (scanFront.LastError == AdminToolException.ERROR_SUCCESS)
                             {
                                 dataGridView.Rows[count].Cells[Column_Result.Name].Style.BackColor = Color.Aquamarine;
                             }
@@ -173,7 +173,7 @@ namespace SFAdministrationTool.UI
                         {
                             string ErrorString = string.Empty;
 
-                            if (user.LastError == 12) //Failure about logon
+                            if (user.LastError == AdminToolException.ERROR_FROM_SCANFRONT) //Failure about logon
                             {
                                 ErrorString = user.LastErrorString;
                             }
@@ -188,7 +188,7 @@ namespace SFAdministrationTool.UI
                                 user.LastError.ToString(), ErrorString);
 
 
-                            if (user.LastError == 0)
+                            if (user.LastError == AdminToolException.ERROR_SUCCESS)
                             {
                                 dataGridView.Rows[count].Cells[Column_Result.Name].Style.BackColor = Color.Aquamarine;
                             }

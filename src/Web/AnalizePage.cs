@@ -297,7 +297,7 @@ namespace SFAdministrationTool.Web
             this.GetKeyWord(htmlpage, ref pagename, ref version);
             if (pagename != WebMenuPage.ERRORPAGE.ToString())
             {
-                return AdminToolException.ErrorNo2String(0);
+                return AdminToolException.ErrorNo2String(AdminToolException.ERROR_SUCCESS);
             }
 
             string errstr = string.Empty;

@@ -69,7 +69,7 @@ namespace SFAdministrationTool.Web
 			{
 				TraceLog.GetTrace().Trace("Error, TryConnect failed.");
 
-				throw new AdminToolException(AdminToolException.ErrorNo2String(1), CurrentStatus.NotFound, 1);
+				throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_NOT_FOUND), CurrentStatus.NotFound, AdminToolException.ERROR_NOT_FOUND);
 			}
 			
 		}
@@ -96,12 +96,12 @@ namespace SFAdministrationTool.Web
 					//ユーザーでありログイン出来ない
 					TraceLog.GetTrace().Trace("Error, Access denied.");
 
-					throw new AdminToolException(CurrentStatus.DenyRemoteOperation, 20);
+					throw new AdminToolException(CurrentStatus.DenyRemoteOperation, AdminToolException.ERROR_DENY_FROM_SCANFRONT);
 				}
 				else
 				{
 					TraceLog.GetTrace().Trace("Error, Host is not ScanFront.");
-					throw new AdminToolException(ex.Message, CurrentStatus.InvalidHost, 8);
+					throw new AdminToolException(ex.Message, CurrentStatus.InvalidHost, AdminToolException.ERROR_HOSTNAME_INVALID);
 				}
 			}
 			catch (Torvidex.Util.Json.JsonSerializerException ex)
@@ -119,19 +119,19 @@ namespace SFAdministrationTool.Web
 					//前世代スキャンフロント
 					TraceLog.GetTrace().Trace("Error, Host is previous model.");
 
-					throw new AdminToolException(CurrentStatus.InvalidHost, 22);
+					throw new AdminToolException(CurrentStatus.InvalidHost, AdminToolException.ERROR_PREVIOUS_MODEL);
 				}
 
 				TraceLog.GetTrace().Trace("Error, Host is not ScanFront.");
 
-				throw new AdminToolException(CurrentStatus.InvalidHost, 8);
+				throw new AdminToolException(CurrentStatus.InvalidHost, AdminToolException.ERROR_HOSTNAME_INVALID);
 			}
 			finally
 			{
 				// The connection is only a probe. A session that was opened (result 0) is closed
 				// here even when the method throws, so it does not stay held on the device.
 				if (resConnect!=null
-					&& resConnect.result == 0)
+					&& resConnect.IsSuccess())
 				{
 					//切断処理
 					TraceLog.GetTrace().Trace("Disconnect");
@@ -157,32 +157,32 @@ namespace SFAdministrationTool.Web
 				if (chorinWebError != Data.Chorin4Stella.ChorinWebError.ERROR_SUCCESS)
 				{
 					//can't login
-					throw new AdminToolException(CurrentStatus.PasswordIncorrect, 18);
+					throw new AdminToolException(CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_ADMIN_PASSWORD_INVALID);
 				}
 				else
 				{
 					//ログイン接続を試してみて、結果をみる。
 					ResConnect resConnect=ScanFrontWebApi.Connect(scanfront);
 
-					if( resConnect.result == 0 )
+					if( resConnect.IsSuccess() )
 					{
 						//切断処理
 						ScanFrontWebApi.Disconnect(scanfront, resConnect.connectionid);
 					}
 					else if(resConnect.result == 1)
 					{
-						throw new AdminToolException(CurrentStatus.ErrorFromScanFront, 12);
+						throw new AdminToolException(CurrentStatus.ErrorFromScanFront, AdminToolException.ERROR_FROM_SCANFRONT);
 					}
 					else
 					{
 						//can't login
-						throw new AdminToolException(CurrentStatus.PasswordIncorrect, 18);
+						throw new AdminToolException(CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_ADMIN_PASSWORD_INVALID);
 					}
 				}
 			}
 			catch (System.Net.WebException ex)
 			{
-				throw new AdminToolException(ex.Message, CurrentStatus.PasswordIncorrect, 2);
+				throw new AdminToolException(ex.Message, CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_PASSWORD_INVALID);
 			}
 		}
 
@@ -207,16 +207,16 @@ namespace SFAdministrationTool.Web
 
 					// The error state is reset only after Process_Core returns normally, so a
 					// failure keeps the previous success fields from being overwritten.
-					scanfront.LastError = 0;
-					scanfront.LastErrorString = AdminToolException.ErrorNo2String(0);
+					scanfront.LastError = AdminToolException.ERROR_SUCCESS;
+					scanfront.LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_SUCCESS);
 					scanfront.Status = CurrentStatus.Connect;
 
 					// For a single-user backup, the targeted user also gets the success state. A
 					// negative TargetUserIndex means no user is targeted.
 					if (processType == typeof(BackUpUsersInstruction) && scanfront.TargetUserIndex >= 0)
 					{
-						scanfront.User[scanfront.TargetUserIndex].LastError = 0;
-						scanfront.User[scanfront.TargetUserIndex].LastErrorString = AdminToolException.ErrorNo2String(0);
+						scanfront.User[scanfront.TargetUserIndex].LastError = AdminToolException.ERROR_SUCCESS;
+						scanfront.User[scanfront.TargetUserIndex].LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_SUCCESS);
 						scanfront.User[scanfront.TargetUserIndex].Status = CurrentStatus.Connect;
 					}
 				}
@@ -225,7 +225,7 @@ namespace SFAdministrationTool.Web
 					TraceLog.GetTrace().Trace("IOException error!!!");
 					TraceLog.GetTrace().TraceException(ex);
 
-					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 5);
+					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_IO);
 				}
 				catch (System.Net.WebException ex)
 				{
@@ -234,26 +234,26 @@ namespace SFAdministrationTool.Web
 
 					if (ex.Status == System.Net.WebExceptionStatus.Timeout)
 					{
-						int err = 3;
+						int err = AdminToolException.ERROR_TIMEOUT;
 						throw new AdminToolException(AdminToolException.ErrorNo2String(err), CurrentStatus.TimeOut, err);
 					}
 					else if (ex.Status == System.Net.WebExceptionStatus.ConnectFailure ||
 						ex.Status == System.Net.WebExceptionStatus.NameResolutionFailure)
 					{
-						int err = 1;
+						int err = AdminToolException.ERROR_NOT_FOUND;
 						throw new AdminToolException(AdminToolException.ErrorNo2String(err), CurrentStatus.NotFound, err);
 					}
 					else if (ex.Status == System.Net.WebExceptionStatus.ProtocolError
 						&& ex.StatusCode() == System.Net.HttpStatusCode.Unauthorized)
 					{
 						//ユーザーエラー スキャンフロントからのエラー
-						int err = 20;
+						int err = AdminToolException.ERROR_DENY_FROM_SCANFRONT;
 						throw new AdminToolException(
 							CurrentStatus.ErrorFromScanFront, err);
 					}
 					else
 					{
-						throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 6);
+						throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_UNKNOWN_WEB);
 					}
 				}
 				catch(AdminToolException ex)
@@ -268,14 +268,14 @@ namespace SFAdministrationTool.Web
 					TraceLog.GetTrace().Trace("UnauthorizedAccessException error!!!");
 					TraceLog.GetTrace().TraceException(ex);
 
-					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 14);
+					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_UNAUTORIZED_ACCESS);
 				}
 				catch (Exception ex)
 				{
 					TraceLog.GetTrace().Trace("Unknown Exception error!!!");
 					TraceLog.GetTrace().TraceException(ex);
 
-					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 7);
+					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_UNKNOWN);
 				}
 			}
 			catch (AdminToolException ex)
@@ -287,8 +287,8 @@ namespace SFAdministrationTool.Web
 
 			// Error 12 still counts as having reached the device, so the access time is updated
 			// for it as well as for success.
-			if (scanfront.LastError == 0 || 
-				scanfront.LastError == 12)
+			if (scanfront.LastError == AdminToolException.ERROR_SUCCESS || 
+				scanfront.LastError == AdminToolException.ERROR_FROM_SCANFRONT)
 			{
 				scanfront.LastAccessTime = DateTime.Now;
 			}

@@ -94,7 +94,7 @@ namespace SFAdministrationTool.Web
 		/// </summary>
 		protected virtual AdminToolException CreateAdminToolException(int versionUpRet)
 		{
-			int errorNo = 7;
+			int errorNo = AdminToolException.ERROR_UNKNOWN;
 			CurrentStatus currentStatus = CurrentStatus.ErrorFromScanFront;
 			string Str_ErrorMsg = string.Empty;
 
@@ -102,7 +102,7 @@ namespace SFAdministrationTool.Web
 			{
 				case 2:
 				{	//機器PASS不正
-					errorNo = 17;
+					errorNo = AdminToolException.ERROR_DEVICE_PASSWORD_INVALID;
 					currentStatus = CurrentStatus.PasswordIncorrect;
 					Str_ErrorMsg =
 						AdminToolException.ErrorNo2String( errorNo );
@@ -111,7 +111,7 @@ namespace SFAdministrationTool.Web
 
 				case 1:
 				{	//切断されていた
-					errorNo = 12;
+					errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 					currentStatus = CurrentStatus.DisConnect;
 					Str_ErrorMsg =
 						AdminToolException.ErrorNo2String( errorNo );
@@ -216,14 +216,14 @@ namespace SFAdministrationTool.Web
 		/// </summary>
 		private AdminToolException CreateAdminToolException(SFAdministrationTool.Data.Chorin4Stella.ChorinWebError error)
 		{
-			int errorNo = 12;
+			int errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 			CurrentStatus currentStatus = CurrentStatus.ErrorFromScanFront;
 
 			switch (error)
 			{
 				case SFAdministrationTool.Data.Chorin4Stella.ChorinWebError.ERROR_FAILED_TO_LOGIN:
 					{
-						errorNo = 18;
+						errorNo = AdminToolException.ERROR_ADMIN_PASSWORD_INVALID;
 						currentStatus = CurrentStatus.PasswordIncorrect;
 						break;
 					}
@@ -231,7 +231,7 @@ namespace SFAdministrationTool.Web
 				case SFAdministrationTool.Data.Chorin4Stella.ChorinWebError.ERROR_FAILED_TO_USERMANAGEMENT:
 					{
 						// リトライしたものが全滅
-						errorNo = 6;
+						errorNo = AdminToolException.ERROR_UNKNOWN_WEB;
 						currentStatus = CurrentStatus.ErrorFromScanFront;
 						break;
 					}
@@ -249,7 +249,7 @@ namespace SFAdministrationTool.Web
 		/// </summary>
 		private AdminToolException CreateAdminToolException(ResWebApi resWebApi)
 		{
-			int errorNo = 12;
+			int errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 			CurrentStatus currentStatus = CurrentStatus.ErrorFromScanFront;
 
 			Type factType = resWebApi.GetType();
@@ -259,12 +259,12 @@ namespace SFAdministrationTool.Web
 			{
 				//他ユーザーがログイン中
 				currentStatus = CurrentStatus.InUseByAnotherUser;
-				errorNo = 21;
+				errorNo = AdminToolException.ERROR_IN_USE_BY_ANOTHER_USER;
 			}
 			else
 			{	//その他エラー
 				currentStatus = CurrentStatus.ErrorFromScanFront;
-				errorNo = 12;
+				errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 			}
 
 			return new AdminToolException(currentStatus, errorNo);

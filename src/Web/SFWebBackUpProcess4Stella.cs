@@ -32,17 +32,17 @@ namespace SFAdministrationTool.Web
         private AdminToolException CreateAdminToolException(ChorinWebError error)
         {
             // エラー番号の初期化
-            int errNo = 7;
+            int errNo = AdminToolException.ERROR_UNKNOWN;
             CurrentStatus ret = CurrentStatus.ErrorFromScanFront;
             switch (error)
             {
                 case ChorinWebError.ERROR_FAILED_TO_LOGIN:
                     // ログイン失敗
-                    errNo = 18;
+                    errNo = AdminToolException.ERROR_ADMIN_PASSWORD_INVALID;
                     ret = CurrentStatus.PasswordIncorrect;
                     break;
                 case ChorinWebError.ERROR_FAILED_TO_BACKUP:
-                    errNo = 6;
+                    errNo = AdminToolException.ERROR_UNKNOWN_WEB;
                     break;
             }
             return new AdminToolException(AdminToolException.ErrorNo2String(errNo), ret, errNo);

@@ -70,7 +70,7 @@ namespace SFAdministrationTool.Web
                 userfile = DownLoadProcess(scanfront, instruction);
                 if (System.IO.File.Exists(userfile) == false)
                 {
-                    throw new AdminToolException(BelreLio.GetLoc().Loc("File is not found"), CurrentStatus.ErrorWhileProcessing, 11);
+                    throw new AdminToolException(BelreLio.GetLoc().Loc("File is not found"), CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_TARGET_FILE_NOT_FOUND);
                 }
                 scanfront.AddUserFromFile(userfile);
             }

@@ -112,13 +112,13 @@ namespace SFAdministrationTool.Web
 			else
 			{
 				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
-												CurrentStatus.ErrorWhileProcessing, 9);
+												CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_INNER_SEQUENCE);
 			}
 
 			if (process == null)
 			{
 				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
-												CurrentStatus.ErrorWhileProcessing, 9);
+												CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_INNER_SEQUENCE);
 			}
 
 			return process;
@@ -185,13 +185,13 @@ namespace SFAdministrationTool.Web
 			else
 			{
 				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
-												CurrentStatus.ErrorWhileProcessing, 9);
+												CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_INNER_SEQUENCE);
 			}
 
 			if( process == null )
 			{
 				throw new AdminToolException(BelreLio.GetLoc().Loc("Inner Error"),
-												CurrentStatus.ErrorWhileProcessing, 9);
+												CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_INNER_SEQUENCE);
 			}
 
 			process.Process_Loop(scanfront, instruction);
@@ -241,13 +241,13 @@ namespace SFAdministrationTool.Web
 				string retHTML = Client.GET(WEBPATH_LOGIN);
 				if (Analizer.Analize(retHTML) != WebMenuPage.login)
 				{
-					throw new AdminToolException(AdminToolException.ErrorNo2String(8),
-												CurrentStatus.InvalidHost, 8);
+					throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_HOSTNAME_INVALID),
+												CurrentStatus.InvalidHost, AdminToolException.ERROR_HOSTNAME_INVALID);
 				}
 			}
 			catch (System.Net.WebException ex)
 			{
-				throw new AdminToolException(ex.Message, CurrentStatus.InvalidHost, 8);
+				throw new AdminToolException(ex.Message, CurrentStatus.InvalidHost, AdminToolException.ERROR_HOSTNAME_INVALID);
 			}
 		}
 
@@ -257,8 +257,8 @@ namespace SFAdministrationTool.Web
 
 			if (Analizer.IsOldVersionPage(retHTML))
 			{
-				throw new AdminToolException(AdminToolException.ErrorNo2String(4),
-												CurrentStatus.VersionError, 4);
+				throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_VERSION_OLD),
+												CurrentStatus.VersionError, AdminToolException.ERROR_VERSION_OLD);
 			}
 		}
 
@@ -274,8 +274,8 @@ namespace SFAdministrationTool.Web
 
 				if (Analizer.Analize(retHTML) != WebMenuPage.VERSIONS)
 				{
-					throw new AdminToolException(AdminToolException.ErrorNo2String(2),
-												CurrentStatus.PasswordIncorrect, 2);
+					throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_PASSWORD_INVALID),
+												CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_PASSWORD_INVALID);
 				}
 
 				scanfront.Versions = new List<SFVersion>();
@@ -283,7 +283,7 @@ namespace SFAdministrationTool.Web
 			}
 			catch (System.Net.WebException ex)
 			{
-				throw new AdminToolException(ex.Message, CurrentStatus.PasswordIncorrect, 2);
+				throw new AdminToolException(ex.Message, CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_PASSWORD_INVALID);
 			}
 		}
 
@@ -299,8 +299,8 @@ namespace SFAdministrationTool.Web
 			bool bRet = TorvidexPing.TryConnect(Client.HostName);
 			if( !bRet )
 			{
-				throw new AdminToolException(AdminToolException.ErrorNo2String(1),
-											CurrentStatus.NotFound, 1);
+				throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_NOT_FOUND),
+											CurrentStatus.NotFound, AdminToolException.ERROR_NOT_FOUND);
 			}
 		}
 
@@ -319,7 +319,7 @@ namespace SFAdministrationTool.Web
 			}
 			catch (System.Net.WebException ex)
 			{
-				throw new AdminToolException(ex.Message, CurrentStatus.PasswordIncorrect, 2);
+				throw new AdminToolException(ex.Message, CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_PASSWORD_INVALID);
 			}
 		}
 
@@ -393,13 +393,13 @@ namespace SFAdministrationTool.Web
 				string cErrCode = message.Split(':')[0];
 				if ((cErrCode == "800F0004") || (cErrCode == "800F000E"))
 				{
-					errorNo = 12;
-					AdminToolException exceptionResult = new AdminToolException(AdminToolException.ErrorNo2String(4), CurrentStatus.VersionError, errorNo);
+					errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
+					AdminToolException exceptionResult = new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_VERSION_OLD), CurrentStatus.VersionError, errorNo);
 					throw exceptionResult;
 				}
 				else
 				{
-					errorNo = 12;
+					errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 					AdminToolException exceptionResult = new AdminToolException(message2, CurrentStatus.ErrorFromScanFront, errorNo);
 					throw exceptionResult;
 				}
@@ -415,12 +415,12 @@ namespace SFAdministrationTool.Web
 
 				if (Analizer.IsOldVersionPage(retHTML))
 				{
-					errorNo = 12;
+					errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 					message = AdminToolException.ErrorNo2String(errorNo);
 				}
 				else
 				{
-					errorNo = 12;
+					errorNo = AdminToolException.ERROR_FROM_SCANFRONT;
 					message = Analizer.GetError(retHTML);
 				}
 
@@ -434,7 +434,7 @@ namespace SFAdministrationTool.Web
 		{
 			if (page == WebMenuPage.login)
 			{
-				throw new AdminToolException(AdminToolException.ErrorNo2String(2), CurrentStatus.PasswordIncorrect, 2);
+				throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_PASSWORD_INVALID), CurrentStatus.PasswordIncorrect, AdminToolException.ERROR_PASSWORD_INVALID);
 			}
 		}
 
@@ -457,14 +457,14 @@ namespace SFAdministrationTool.Web
 				{
 					Process_Core(scanfront, instruction);
 
-					scanfront.LastError = 0;
-					scanfront.LastErrorString = AdminToolException.ErrorNo2String(0);
+					scanfront.LastError = AdminToolException.ERROR_SUCCESS;
+					scanfront.LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_SUCCESS);
 					scanfront.Status = CurrentStatus.Connect;
 
 					if (processType == typeof(BackUpUsersInstruction) && scanfront.TargetUserIndex >= 0)
 					{
-						scanfront.User[scanfront.TargetUserIndex].LastError = 0;
-						scanfront.User[scanfront.TargetUserIndex].LastErrorString = AdminToolException.ErrorNo2String(0);
+						scanfront.User[scanfront.TargetUserIndex].LastError = AdminToolException.ERROR_SUCCESS;
+						scanfront.User[scanfront.TargetUserIndex].LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_SUCCESS);
 						scanfront.User[scanfront.TargetUserIndex].Status = CurrentStatus.Connect;
 					}
 				}
@@ -473,7 +473,7 @@ namespace SFAdministrationTool.Web
 					TraceLog.GetTrace().Trace("IOException error!!!");
 					TraceLog.GetTrace().TraceException(ex);
 
-					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 5);
+					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_IO);
 				}
 				catch (System.Net.WebException ex)
 				{
@@ -482,18 +482,18 @@ namespace SFAdministrationTool.Web
 
 					if (ex.Status == System.Net.WebExceptionStatus.Timeout)
 					{
-						int err = 3;
+						int err = AdminToolException.ERROR_TIMEOUT;
 						throw new AdminToolException(AdminToolException.ErrorNo2String(err), CurrentStatus.TimeOut, err);
 					}
 					else if (ex.Status == System.Net.WebExceptionStatus.ConnectFailure ||
 						ex.Status == System.Net.WebExceptionStatus.NameResolutionFailure)
 					{
-						int err = 1;
+						int err = AdminToolException.ERROR_NOT_FOUND;
 						throw new AdminToolException(AdminToolException.ErrorNo2String(err), CurrentStatus.NotFound, err);
 					}
 					else
 					{
-						throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 6);
+						throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_UNKNOWN_WEB);
 					}
 				}
 				catch (AdminToolException ex)
@@ -508,14 +508,14 @@ namespace SFAdministrationTool.Web
 					TraceLog.GetTrace().Trace("UnauthorizedAccessException error!!!");
 					TraceLog.GetTrace().TraceException(ex);
 
-					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 14);
+					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_UNAUTORIZED_ACCESS);
 				}
 				catch (Exception ex)
 				{
 					TraceLog.GetTrace().Trace("Unknown Exception error!!!");
 					TraceLog.GetTrace().TraceException(ex);
 
-					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, 7);
+					throw new AdminToolException(ex.Message, CurrentStatus.ErrorWhileProcessing, AdminToolException.ERROR_UNKNOWN);
 				}
 			}
 			catch (AdminToolException ex)
@@ -567,8 +567,8 @@ namespace SFAdministrationTool.Web
 									resultuser = checker.FindUser(user.Guid);
 									if (resultuser == null)
 									{
-										user.LastError = 0;
-										user.LastErrorString = AdminToolException.ErrorNo2String(0);
+										user.LastError = AdminToolException.ERROR_SUCCESS;
+										user.LastErrorString = AdminToolException.ErrorNo2String(AdminToolException.ERROR_SUCCESS);
 										user.Status = CurrentStatus.Connect;
 									}
 								}
@@ -588,8 +588,8 @@ namespace SFAdministrationTool.Web
 
 			// Error 12 means the device answered, so the access time is updated for it as well as
 			// for success.
-			if (scanfront.LastError == 0 ||
-				scanfront.LastError == 12)
+			if (scanfront.LastError == AdminToolException.ERROR_SUCCESS ||
+				scanfront.LastError == AdminToolException.ERROR_FROM_SCANFRONT)
 			{
 				scanfront.LastAccessTime = DateTime.Now;
 			}

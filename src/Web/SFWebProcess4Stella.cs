@@ -8,7 +8,7 @@ namespace SFAdministrationTool.Web
     public class SFWebProcessBase
     {
         public virtual SFWebProcessBase CreateProcessClass(ProcessInstruction instruction) { return null; }
-        public virtual void SingleProc(Data.ScanFront scanfront, ProcessInstruction instruction) { throw new AdminToolException("not implemented", CurrentStatus.NotSupported, 7); }
+        public virtual void SingleProc(Data.ScanFront scanfront, ProcessInstruction instruction) { throw new AdminToolException("not implemented", CurrentStatus.NotSupported, AdminToolException.ERROR_UNKNOWN); }
     }
 
     class SFWebProcess4Stella : SFWebProcessBase

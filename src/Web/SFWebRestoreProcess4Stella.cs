@@ -24,19 +24,19 @@ namespace SFAdministrationTool.Web
         private AdminToolException CreateAdminToolException(ChorinWebError error)
         {
             // エラー番号の初期化
-            int errNo = 7;
+            int errNo = AdminToolException.ERROR_UNKNOWN;
             CurrentStatus ret = CurrentStatus.ErrorFromScanFront;
             string msg = string.Empty;
             switch (error)
             {
                 case ChorinWebError.ERROR_FAILED_TO_LOGIN:
                     // ログイン失敗
-                    errNo = 18;
+                    errNo = AdminToolException.ERROR_ADMIN_PASSWORD_INVALID;
                     ret = CurrentStatus.PasswordIncorrect;
                     msg = AdminToolException.ErrorNo2String(errNo);
                     break;
                 case ChorinWebError.ERROR_FAILED_TO_RESTORE:
-                    errNo = 6;
+                    errNo = AdminToolException.ERROR_UNKNOWN_WEB;
                     ret = CurrentStatus.ErrorFromScanFront;
                     msg = AdminToolException.ErrorNo2String(errNo);
                     break;

@@ -19,20 +19,20 @@ namespace SFAdministrationTool.Web
             if (!IsValidCertificateType(Process.ProcessPath))
             {
                 // 不正な証明書
-                throw new AdminToolException(AdminToolException.ErrorNo2String(23), CurrentStatus.DisConnect, 23);
+                throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_INVALID_FILE_FORMAT), CurrentStatus.DisConnect, AdminToolException.ERROR_INVALID_FILE_FORMAT);
             }
 
             X509Certificate2 cert = null;
             if (!IsValidPassword(Process.ProcessPath, Process.Password, out cert))
             {
                 // パスワードが誤っている
-                throw new AdminToolException(AdminToolException.ErrorNo2String(19), CurrentStatus.DisConnect, 19);
+                throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_SERVERCERT_PASSWORD_INVALID), CurrentStatus.DisConnect, AdminToolException.ERROR_SERVERCERT_PASSWORD_INVALID);
             }
 
             if (!cert.HasPrivateKey)
             {
                 // 不正な証明書
-                throw new AdminToolException(AdminToolException.ErrorNo2String(23), CurrentStatus.DisConnect, 23);
+                throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_INVALID_FILE_FORMAT), CurrentStatus.DisConnect, AdminToolException.ERROR_INVALID_FILE_FORMAT);
             }
         }
         private bool IsValidCertificateType(string certificatePath)
