@@ -404,10 +404,10 @@ namespace SFAdministrationTool.Data
                         front.WebAppBase = item.Value;
                         break;
                     case XMLNODEATTR_ACCESSMODE:
-                        int mode = 1; //AccessMode_Staff
+                        int mode = (int)SFAdministrationTool.Web.WebMenuAccessMode.HTTPS;
                         if (!int.TryParse(item.Value, out mode))
                         {
-                            mode = 1; //AccessMode_Staff
+                            mode = (int)SFAdministrationTool.Web.WebMenuAccessMode.HTTPS;
                         }
                         front.AccessMode = (SFAdministrationTool.Web.WebMenuAccessMode)Enum.ToObject(typeof(SFAdministrationTool.Web.WebMenuAccessMode), mode);
                         break;

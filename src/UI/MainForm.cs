@@ -485,7 +485,7 @@ namespace SFAdministrationTool.UI
         {
             // The instruction name decides which confirmation is shown. "Import User Data" gets
             // the overwrite confirmation and every other batch gets the plain one.
-            if (instruction.Name == "Import User Data")
+            if (instruction.Name == BatchRestoreUserDataInstruction.NAME)
             {
                 ConfirmOverwriteForm confrm = new ConfirmOverwriteForm(instruction, _DataManager);
                 if (confrm.ShowDialog() != DialogResult.OK)

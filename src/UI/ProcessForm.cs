@@ -131,7 +131,7 @@ namespace SFAdministrationTool.UI
 		/// </summary>
 		protected void SetProcessingText(int num)
 		{
-			if("Import Data" == _Instruction.Name)
+			if(ItemImport.NAME == _Instruction.Name)
 			{
 				label_Progress.Text = BelreLio.GetLoc().Loc("Batch processing is being executed.") + String.Format("  ({0}/{1})",
 					num.ToString(),
@@ -197,7 +197,7 @@ namespace SFAdministrationTool.UI
 		/// </summary>
 		protected void InitializeProgressBar()
 		{
-			if("Import Data" == _Instruction.Name)
+			if(ItemImport.NAME == _Instruction.Name)
 			{
 				progressBar.Maximum = _ImportData.ScanFrontCount;
 			}
@@ -602,7 +602,7 @@ namespace SFAdministrationTool.UI
 		/// </summary>
 		private void ProcessForm_Shown(object sender, EventArgs e)
 		{
-			if("Import Data" == _Instruction.Name)
+			if(ItemImport.NAME == _Instruction.Name)
 			{
 				Thread thread = new Thread(new ThreadStart(DoItemImportProcess));
 				thread.Start();

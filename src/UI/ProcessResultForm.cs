@@ -27,7 +27,7 @@ namespace SFAdministrationTool.UI
 		{
 			label_ProcessName.Text = BelreLio.GetLoc().Loc("Process Name : ");
 			label_ProcessName.Text += BelreLio.GetLoc().Loc(instruction.Name);
-			if("Import Data" == instruction.Name)
+			if(ItemImport.NAME == instruction.Name)
 			{
 				label_Succeeded.Text = String.Format(BelreLio.GetLoc().Loc("Successful: {0} "), manager.NoErrorCount.ToString());
 				label_Failed.Text = String.Format(BelreLio.GetLoc().Loc("Failed: {0} "), (manager.ScanFrontCount - manager.NoErrorCount).ToString());

@@ -114,7 +114,7 @@ namespace SFAdministrationTool.UI
 
                         // Inactive devices are skipped, except under the "Import Data"
                         // instruction, which lists every device.
-                        if (scanFront.Active || "Import Data" == _Instruction.Name)
+                        if (scanFront.Active || ItemImport.NAME == _Instruction.Name)
                         {
                             string ErrorString = string.Empty;
 

@@ -46,7 +46,7 @@ namespace SFAdministrationTool.Web
 
 			// The name uses a timestamp to the second, so two runs in the same second share one
 			// path. That is why any leftover file is deleted first.
-			string tempFile = Path.Combine(Path.GetTempPath(), DateTime.Now.ToString("yyMMddHHmmss") + "sfum.tar");
+			string tempFile = Path.Combine(Path.GetTempPath(), DateTime.Now.ToString("yyMMddHHmmss") + UploadedModuleInfo.UploadedModuleName);
 
 			//一時ファイルが残っていたら消す
 			if(File.Exists(tempFile))
