@@ -11,8 +11,8 @@ namespace SFAdministrationTool
             bool ret = false;
             // The parent culture is used so that every regional Arabic culture maps to the neutral
             // Arabic LCID.
-            CultureInfo uiCultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
-            int LCID = uiCultureInfo.Parent.LCID;
+            CultureInfo cultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
+            int LCID = cultureInfo.Parent.LCID;
             if (LCID == 0x0001) // 0x0001 - Arabic
             {
                 ret = true;

@@ -103,7 +103,7 @@ namespace Scan2GoogleDocs
         }
 
         //
-        // strからCeiWebResponseのResponseDataを読み込む
+        // strからTorvidexWebResponseのResponseDataを読み込む
         //
         protected static void ReadResponseStream(Stream st, TorvidexWebResponse webres)
         {
@@ -144,7 +144,7 @@ namespace Scan2GoogleDocs
         }
 
         //
-        // HTTPレスポンスをCeiWebResponse型へ読み込む
+        // HTTPレスポンスをTorvidexWebResponse型へ読み込む
         //
         protected static TorvidexWebResponse GetResponse(ref HttpWebRequest request)
         {
@@ -520,7 +520,7 @@ namespace Scan2GoogleDocs
         }
 
         //
-        // WebExceptionをCeiWebResponseとみなして抽出
+        // WebExceptionをTorvidexWebResponseとみなして抽出
         //
         public static TorvidexWebResponse GetResponseFromException(System.Net.WebException excp)
         {

@@ -54,51 +54,51 @@ namespace SFAdministrationTool.UI
 		/// </summary>
 		private void InitializeComponent()
 		{
-			Point P0 = new Point(12, 9);
-			Size S0 = new Size(550, 600);
+			Point margin = new Point(12, 9);
+			Size clientSize = new Size(550, 600);
 			this.textBox_Lisences = new TextBox();
 			this.button_OK = new Button();
 			this.SuspendLayout();
 
-			Size S2 = new Size(90, 27);
-			Point P2 = new Point(
-				S0.Width - P0.X - S2.Width,
-				S0.Height - P0.Y - S2.Height
+			Size buttonSize = new Size(90, 27);
+			Point buttonLocation = new Point(
+				clientSize.Width - margin.X - buttonSize.Width,
+				clientSize.Height - margin.Y - buttonSize.Height
 			);
 			button_OK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			button_OK.DialogResult = DialogResult.OK;
-			button_OK.Location = P2;
+			button_OK.Location = buttonLocation;
 			button_OK.Name = "button_OK";
-			button_OK.Size = S2;
+			button_OK.Size = buttonSize;
 			button_OK.TabIndex = 1;
 			button_OK.Text = "OK";
 			button_OK.UseVisualStyleBackColor = true;
 			button_OK.TabStop = true;
 
-			Size S1 = new Size(
-				S0.Width - P0.X * 2,
-				P2.Y - P0.Y * 2
+			Size textBoxSize = new Size(
+				clientSize.Width - margin.X * 2,
+				buttonLocation.Y - margin.Y * 2
 			);
-			Point P1 = new Point(P0.X, P0.Y);
+			Point textBoxLocation = new Point(margin.X, margin.Y);
 			textBox_Lisences.Anchor =
 				AnchorStyles.Top
 				| AnchorStyles.Bottom
 				| AnchorStyles.Left
 				| AnchorStyles.Right;
-			textBox_Lisences.Size = S1;
+			textBox_Lisences.Size = textBoxSize;
 			textBox_Lisences.ReadOnly = true;
 			textBox_Lisences.AcceptsReturn = true;
 			textBox_Lisences.Multiline = true;
 			textBox_Lisences.TabStop = true;
 			textBox_Lisences.ScrollBars = ScrollBars.Vertical;
-			textBox_Lisences.Location = P1;
+			textBox_Lisences.Location = textBoxLocation;
 			textBox_Lisences.TabIndex = 0;
 			textBox_Lisences.Text = GetLisenceText();
 
 			this.AcceptButton = button_OK;
 			this.AutoScaleDimensions = new SizeF(7F, 14F);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			this.ClientSize = S0;
+			this.ClientSize = clientSize;
 			this.Controls.Add(this.button_OK);
 			this.Controls.Add(this.textBox_Lisences);
 			this.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

@@ -1062,11 +1062,11 @@ namespace SFAdministrationTool.UI
 			ScanFront item =  _DataManager.Find(id);
 
 			// ScanFront に接続する。
-			ProcessInstruction instruction2 = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.GetUserInformations, string.Empty);
+			ProcessInstruction instruction = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.GetUserInformations, string.Empty);
             // The detail dialog opens only after a fresh single-device query leaves the device
             // Connect with no error. Otherwise the cause is shown from the updated status.
-            SFWebProcessBase process2 = new SFWebProcess4Stella().CreateProcessClass(instruction2);
-			process2.SingleProc(item, instruction2);
+            SFWebProcessBase process = new SFWebProcess4Stella().CreateProcessClass(instruction);
+			process.SingleProc(item, instruction);
 
 			//正常に取得したら表示
 			if(item.Status == CurrentStatus.Connect && item.LastError == AdminToolException.ERROR_SUCCESS)
@@ -1100,9 +1100,9 @@ namespace SFAdministrationTool.UI
 			ScanFront item =  _DataManager.Find(id);
 
 			// ScanFrontに接続する。
-			ProcessInstruction instruction2 = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.CheckConnection, string.Empty);
-            SFWebProcessBase process2 = new SFWebProcess4Stella().CreateProcessClass(instruction2);
-			process2.SingleProc(item, instruction2);
+			ProcessInstruction instruction = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.CheckConnection, string.Empty);
+            SFWebProcessBase process = new SFWebProcess4Stella().CreateProcessClass(instruction);
+			process.SingleProc(item, instruction);
 
 			//正常に接続したら表示
 			if(item.Status == CurrentStatus.Connect && item.LastError == AdminToolException.ERROR_SUCCESS)

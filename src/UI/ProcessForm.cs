@@ -74,7 +74,7 @@ namespace SFAdministrationTool.UI
 		}
 		#endregion [---Function for ActionSpinner---]
 
-		#region [---process func for ShowMessage---]
+		#region [---process func for ActionSpinner---]
 		/// <summary>
 		/// Cycles through 12 embedded frames at 100 ms each, so one full turn takes about 1.2 s. If
 		/// a frame resource is missing, that frame is skipped and the previous image stays shown.
@@ -119,7 +119,7 @@ namespace SFAdministrationTool.UI
 				previous.Dispose();
 			}
 		}
-		#endregion [---process func for ShowMessage---]
+		#endregion [---process func for ActionSpinner---]
 
 		#endregion [---IsActionSpinner---]
 
@@ -327,7 +327,7 @@ namespace SFAdministrationTool.UI
 			SetCurrentItemTextDelegate dgSetCurrentItemText = new SetCurrentItemTextDelegate(SetCurrentItemText);
 
 			try{
-				SFWebProcessBase _FPass = _Processor.CreateProcessClass(_Instruction);
+				SFWebProcessBase process = _Processor.CreateProcessClass(_Instruction);
 
 				int nIndex;
 				int num = 0;
@@ -352,7 +352,7 @@ namespace SFAdministrationTool.UI
 						// increment.
 						this.Invoke(dgSetProcessingText, num++);
 						this.Invoke(dgSetCurrentItemText, new object[] {scanfront.HostName});
-						_FPass.SingleProc(scanfront, _Instruction);
+						process.SingleProc(scanfront, _Instruction);
 						this.Invoke(dgPerformStep);
 					}
 				}
@@ -379,7 +379,7 @@ namespace SFAdministrationTool.UI
 			Type typ = _Instruction.GetType();
 
 			try{
-				SFWebProcessBase _FPass = _Processor.CreateProcessClass(_Instruction);
+				SFWebProcessBase process = _Processor.CreateProcessClass(_Instruction);
 
 				if(typ == typeof(BackUpUsersInstruction))
 				{
@@ -404,7 +404,7 @@ namespace SFAdministrationTool.UI
 							// Tells the processor which user this call targets; SingleProc
 							// receives only the scanner.
 							_ScanFront.TargetUserIndex = i;
-							_FPass.SingleProc(_ScanFront, _Instruction);
+							process.SingleProc(_ScanFront, _Instruction);
 							this.Invoke(dgPerformStep);
 						}
 					}
@@ -413,7 +413,7 @@ namespace SFAdministrationTool.UI
 				{
 					this.Invoke(dgSetProcessingText, 0);
 					this.Invoke(dgSetCurrentItemText, new object[] {_ScanFront.HostName});
-					_FPass.SingleProc(_ScanFront, _Instruction);
+					process.SingleProc(_ScanFront, _Instruction);
 					this.Invoke(dgPerformStep);
 				}
 			}catch(Exception ex){
@@ -435,11 +435,11 @@ namespace SFAdministrationTool.UI
 
 			try{
 				ProcessInstruction arcinstruction = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.BatchBackUpSelectedUsersData, string.Empty);
-				SFWebProcessBase _FPass = _Processor.CreateProcessClass(_Instruction);
+				SFWebProcessBase process = _Processor.CreateProcessClass(_Instruction);
 
 				this.Invoke(dgSetProcessingText, 0);
 				this.Invoke(dgSetCurrentItemText, new object[] {_ScanFront.HostName});
-				_FPass.SingleProc(_ScanFront, _Instruction);
+				process.SingleProc(_ScanFront, _Instruction);
 				this.Invoke(dgPerformStep);
 			}catch(Exception ex){
 				TraceLog.GetTrace().Trace(string.Format("Exception Name : {0} , Message : {1}", ex.GetType().ToString(),ex.Message));

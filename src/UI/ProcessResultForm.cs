@@ -105,9 +105,9 @@ namespace SFAdministrationTool.UI
 			if(typ == typeof(DeleteUsersInstruction))
 			{
 				ProcessInstruction instruction = ProcessInstructionCreator.Create(ProcessInstructionCreator.Type.GetUserInformations, string.Empty);
-				SFWebProcessBase _Processor = new SFWebProcess4Stella();
-				SFWebProcessBase _FPass = _Processor.CreateProcessClass(instruction);
-				_FPass.SingleProc(_ScanFront, instruction);
+				SFWebProcessBase processor = new SFWebProcess4Stella();
+				SFWebProcessBase process = processor.CreateProcessClass(instruction);
+				process.SingleProc(_ScanFront, instruction);
 			}
 
 			Close();

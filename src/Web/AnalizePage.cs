@@ -246,11 +246,11 @@ namespace SFAdministrationTool.Web
 
             TraceLog.GetTrace().Trace(string.Format("PageName : {0} Version : {1}", pagename, version));
 
-            foreach (WebMenuPage wpmj in Enum.GetValues(typeof(WebMenuPage)))
+            foreach (WebMenuPage page in Enum.GetValues(typeof(WebMenuPage)))
             {
-                if (pagename.ToUpper() == wpmj.ToString().ToUpper())
+                if (pagename.ToUpper() == page.ToString().ToUpper())
                 {
-                    return wpmj;
+                    return page;
                 }
             }
 
@@ -312,9 +312,9 @@ namespace SFAdministrationTool.Web
             }
             else if (messagestr.Contains("  User name : "))
             {
-                int hwin = messagestr.LastIndexOf(':');
+                int colonIndex = messagestr.LastIndexOf(':');
                 int length = (messagestr.Length - messagestr.LastIndexOf(':'));
-                enstr = messagestr.Substring(hwin, length);
+                enstr = messagestr.Substring(colonIndex, length);
                 messagestr = messagestr.Substring(0, messagestr.LastIndexOf("  User name : "));
                 str = cl.Loc(messagestr) + " " + cl.Loc("User name") + " " + enstr;
             }

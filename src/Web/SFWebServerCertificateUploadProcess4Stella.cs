@@ -8,22 +8,22 @@ namespace SFAdministrationTool.Web
     {
         protected override UploadedModule CreateUploadedModule(ProcessInstruction instruction)
         {
-            BatchServerCertificateUpload Process = (BatchServerCertificateUpload)instruction;
-            UploadedModule module = new UploadedModule4ChangeScanServiceCert(Process.ProcessPath, Process.Password);
+            BatchServerCertificateUpload upload = (BatchServerCertificateUpload)instruction;
+            UploadedModule module = new UploadedModule4ChangeScanServiceCert(upload.ProcessPath, upload.Password);
             return module;
         }
 
         protected override void PreUpload(ScanFront scanfront, ProcessInstruction instruction)
         {
-            BatchServerCertificateUpload Process = (BatchServerCertificateUpload)instruction;
-            if (!IsValidCertificateType(Process.ProcessPath))
+            BatchServerCertificateUpload upload = (BatchServerCertificateUpload)instruction;
+            if (!IsValidCertificateType(upload.ProcessPath))
             {
                 // 不正な証明書
                 throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_INVALID_FILE_FORMAT), CurrentStatus.DisConnect, AdminToolException.ERROR_INVALID_FILE_FORMAT);
             }
 
             X509Certificate2 cert = null;
-            if (!IsValidPassword(Process.ProcessPath, Process.Password, out cert))
+            if (!IsValidPassword(upload.ProcessPath, upload.Password, out cert))
             {
                 // パスワードが誤っている
                 throw new AdminToolException(AdminToolException.ErrorNo2String(AdminToolException.ERROR_SERVERCERT_PASSWORD_INVALID), CurrentStatus.DisConnect, AdminToolException.ERROR_SERVERCERT_PASSWORD_INVALID);

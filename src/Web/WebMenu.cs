@@ -182,16 +182,16 @@ namespace SFAdministrationTool.Web
         }
         protected string CreateUri(string pagepath)
         {
-            string pathtoアクセス = string.Empty;
+            string uri = string.Empty;
             if (AccessMode == WebMenuAccessMode.HTTP)
             {
-                pathtoアクセス = HEADER_HTTP + HostName + pagepath;
+                uri = HEADER_HTTP + HostName + pagepath;
             }
             else if (AccessMode == WebMenuAccessMode.HTTPS)
             {
-                pathtoアクセス = HEADER_HTTPS + HostName + pagepath;
+                uri = HEADER_HTTPS + HostName + pagepath;
             }
-            return pathtoアクセス;
+            return uri;
         }
         protected void CreateWebMenuRequest(out HttpWebRequest webreq, string pagepath, List<PostParam> postparams)
         {
