@@ -20,10 +20,7 @@ namespace SFAdministrationTool.Encryption
             {
                 dest = encryptor.TransformFinalBlock(buffer, 0, buffer.Length);
             }//using
-            {
-                string outStr = Convert.ToBase64String(dest);
-                return outStr;
-            }
+            return Convert.ToBase64String(dest);
         }
 
         public string ToDecriptedString(string str)
@@ -35,10 +32,7 @@ namespace SFAdministrationTool.Encryption
             {
                 dest = decryptor.TransformFinalBlock(buffer, 0, buffer.Length);
             }//using
-            {
-                string outStr = encoding_.GetString(dest);
-                return outStr;
-            }
+            return encoding_.GetString(dest);
         }
 
         private void CreateRijndealManage(string iv, string key)

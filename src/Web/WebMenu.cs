@@ -595,7 +595,7 @@ namespace SFAdministrationTool.Web
             cokies.Add(new Cookie(WebMenuCookie.COOKIENAME_LM, ((int)LoginMode).ToString(), string.Empty, HostName));
             cokies.Add(new Cookie(WebMenuCookie.COOKIENAME_L, ((int)LoginMode).ToString(), string.Empty, HostName));
             cokies.Add(new Cookie(WebMenuCookie.COOKIENAME_CM, ((int)AuthMode).ToString(), string.Empty, HostName));
-            cokies.Add(new Cookie(WebMenuCookie.COOKIENAME_LANG, ((int)Lang).ToString(), string.Empty, HostName));
+            cokies.Add(new Cookie(WebMenuCookie.COOKIENAME_LANG, Lang.ToString(), string.Empty, HostName));
             cokies.Add(new Cookie(WebMenuCookie.COOKIENAME_SSID, SSID, string.Empty, HostName));
 
             string passwordforcookie = string.Empty;
