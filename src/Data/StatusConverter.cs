@@ -186,9 +186,8 @@ namespace SFAdministrationTool.Data
                     result = STATUS_DENY_REMOTE_OPERATION;
                     break;
 
-                // Unmapped states, including UnknownError, which has a message but no case, show
-                // the enum member name untranslated, for example "UnknownError", rather than an
-                // empty string.
+                // Unmapped states show the enum member name untranslated, for example
+                // "RegistWaiting", rather than an empty string.
                 default:
                     result = status.ToString();
                     break;

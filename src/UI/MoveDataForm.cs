@@ -34,7 +34,7 @@ namespace SFAdministrationTool.UI
         protected bool FailOrSuccess(CurrentStatus status)
         {
             bool returnValue = false;
-            // Only Success counts as success; every other status, including DisConnect and Abort,
+            // Only Connect counts as success; every other status, including DisConnect and Abort,
             // gives false.
             if (status == CurrentStatus.Connect)
             {
@@ -144,7 +144,7 @@ namespace SFAdministrationTool.UI
             }
             else
             {
-                // A status other than Success, DisConnect or Abort greys out the row and makes its
+                // A status other than Connect, DisConnect or Abort greys out the row and makes its
                 // check cell read-only, so the user cannot pick that device as a target.
                 this.dataGridView1.Rows[e.RowIndex].Cells[this.Column_Status.Name].Style.BackColor = System.Drawing.Color.Yellow;
                 this.dataGridView1.Rows[e.RowIndex].Cells[this.Column_Hostname.Name].Style.BackColor = System.Drawing.Color.Gray;
