@@ -131,7 +131,7 @@ namespace SFAdministrationTool.Tests
                         Assert.Equal(1, answers.MessageBoxes);
                     }
                     for (var watch = Stopwatch.StartNew(); !File.Exists(opened) && watch.ElapsedMilliseconds < 10000;)
-                        System.Threading.Thread.Sleep(50);
+                        Thread.Sleep(50);
                     Assert.Equal(new[] { "https://127.0.0.43:50443/" }, File.ReadAllLines(opened));
                 }
             }

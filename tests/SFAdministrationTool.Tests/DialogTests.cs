@@ -213,7 +213,7 @@ namespace SFAdministrationTool.Tests
         [Fact]
         public void ImportConflict_Overwrite_ReplacesEachListedHost()
         {
-            int dialogs = Import(f => Click(f, "button_Overwrite"), out var manager, out var listed, out var imported);
+            int dialogs = Import(f => Click(f, "button_Overwrite"), out var manager, out _, out var imported);
             Assert.Equal(2, dialogs);
             Assert.Equal(imported, List(manager)); // each replaced one moves to the end
             Assert.All(imported, sf => Assert.Equal(0, sf.LastError));
